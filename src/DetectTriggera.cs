@@ -1,0 +1,120 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DRAVOLIN.Managers;
+
+public class DetectTriggera : MonoBehaviour
+{
+
+    public TriggerType Trigger;
+    public int TaskNo;
+    private GameObject Elemental;
+    /// <summary>
+    /// Shared by every zone. The first zone whose Update sees TaskUpdate clears it, so only that
+    /// zone completes its task.
+    /// </summary>
+    public static bool bombEnter;
+    public static bool TaskUpdate=false;
+
+    public GameObject[] TriggerableObject;
+
+    public AudioSource _referenctoaudio;
+
+    public bool done;
+	
+	 public bool HasDirection = true;
+
+	//----------------------------------------
+	public void Check_Completed()
+	{
+		done = true;
+		gameObject.SetActive(false);
+	}
+
+    void OnEnable()
+    {
+        // Turns every listed collider back on each time the zone is enabled; every entry must
+        // carry a BoxCollider.
+        if(TriggerableObject!=null)
+        {
+            for (int i = 0; i < TriggerableObject.Length; i++)
+            {
+                TriggerableObject[i].GetComponent<BoxCollider>().enabled = true;
+            }
+        }
+        
+    }
+
+
+    void OnTriggerEnter(Collider other)
+	{
+		
+	 if(other.CompareTag("Player"))
+	 {
+	     if(!done && gameObject.activeInHierarchy)
+		 {
+            
+            if (Trigger == TriggerType.SimpleTrigger)
+            {
+                done = true;
+                L2_Script.instance.UpdateTask(TaskNo);
+                gameObject.SetActive(false);
+
+                if (Elemental != null)
+                {
+                    Elemental.SetActive(false);
+                }
+            }
+            else if(Trigger==TriggerType.BombTrigger)
+            {
+                // Bomb zones do not set done here; the task completes only through TaskUpdate or
+                // BombTaskUpdate.
+                bombEnter = true;
+                GameManager.instance.ActiveFill();
+
+            }
+
+            // Plays on every qualifying entry for both trigger types.
+            _referenctoaudio.GetComponent<AudioSource>().Play();
+         }
+			 
+	  }
+	 }
+   void OnTriggerExit(Collider other)
+    {
+
+        if (other.CompareTag("Player"))
+        {
+            // bombEnter is cleared only while the bomb task is still pending.
+            if (!done && gameObject.activeInHierarchy)
+            {
+                if (Trigger == TriggerType.BombTrigger)
+                {
+                    bombEnter = false;
+                }            
+            }
+
+        }
+    }
+
+    public void BombTaskUpdate()
+    {
+        done = true;
+        L2_Script.instance.UpdateTask(TaskNo);
+
+        gameObject.SetActive(false);
+
+        if (Elemental != null)
+        {
+            Elemental.SetActive(false);
+        }
+    }
+
+    public void Update()
+    {
+        if(TaskUpdate)
+        {
+            TaskUpdate = false;
+            BombTaskUpdate();
+        }
+    }
+}

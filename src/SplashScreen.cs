@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class SplashScreen : MonoBehaviour {
+
+	void Start () {
+        // The string must match the method name. The main menu loads two seconds after start.
+        Invoke ("invokeMM", 2f);      
+
+	}
+	void invokeMM()
+	{
+		SceneManager.LoadSceneAsync ("MainMenu");
+	}
+}

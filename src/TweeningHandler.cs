@@ -1,0 +1,25 @@
+using UnityEngine;
+using DG.Tweening;
+using DG.Tweening.Core;
+
+public class TweeningHandler : MonoBehaviour {
+
+    public static TweeningHandler tweeingInstance;
+
+    void Start() {
+        // Set in Start, so code in other objects' Awake still sees null or an older instance.
+        tweeingInstance = this;
+    }
+
+    public void PlayTween(GameObject currentGameObject) {
+
+        // Builds the tween before playing it. The object must carry a DOTweenAnimation.
+        currentGameObject.GetComponent<DOTweenAnimation>().CreateTween();
+        currentGameObject.GetComponent<DOTweenAnimation>().DOPlay();
+    }
+
+    public void PlayBackwardTween(GameObject currentGameObject) {
+
+        currentGameObject.GetComponent<DOTweenAnimation>().DOPlayBackwards();
+    }
+}
