@@ -1,6 +1,5 @@
 using DalbeNix;
 using UnityEngine;
-using Invector.Utils;
 
 /// <summary>
 /// Serves the single revive ad and forwards its completion to GamePlayManager.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using DRAVOLIN.Managers;
 
 public class VaultDoorHandler : MonoBehaviour {
 

@@ -1,4 +1,3 @@
-using Invector.Utils;
 using System.Linq;
 using TMPro;
 using UnityEngine;

@@ -1,8 +1,8 @@
 using UnityEngine;
 using Invector.CharacterController;
 using DalbeNix;
-using Invector.Items;
 using UnityEngine.SceneManagement;
+using DRAVOLIN.Managers;
 
 namespace DalbeNix
 {

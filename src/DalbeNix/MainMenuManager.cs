@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using DRAVOLIN.Managers;
 
 namespace DalbeNix
 {

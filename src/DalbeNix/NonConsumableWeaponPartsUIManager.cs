@@ -1,6 +1,5 @@
 namespace DalbeNix {
     using DG.Tweening;
-    using System;
     using System.Linq;
     using TMPro;
     using UnityEngine;
@@ -88,7 +87,7 @@ namespace DalbeNix {
         /// 7 of 10 parts gives 0.7; the fill tweens there over half a second.
         /// </summary>
         private double GetWeaponPartsProgress() {
-            return Convert.ToDouble(weaponLevel.currentParts) /
+            return System.Convert.ToDouble(weaponLevel.currentParts) /
                 weaponLevel.partsRequired;
         }
     }

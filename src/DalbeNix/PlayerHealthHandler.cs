@@ -1,5 +1,4 @@
 using UnityEngine;
-using Invector;
 using UnityEngine.UI;
 using DalbeNix;
 using DG.Tweening;

@@ -2,7 +2,6 @@ using UnityEngine;
 using TMPro;
 using DG.Tweening;
 using System.Linq;
-using Mkey;
 using System.Linq.Expressions;
 
 namespace DalbeNix {

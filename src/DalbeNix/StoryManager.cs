@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using TMPro;
 using DG.Tweening;
-using Mkey;
 using UnityEngine.UI;
 
 namespace DalbeNix {

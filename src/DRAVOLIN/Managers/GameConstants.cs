@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 namespace DRAVOLIN.Managers
 {
@@ -46,6 +47,13 @@ namespace DRAVOLIN.Managers
         public static bool Restrating = false;
 
         public static bool DemoMissionPlaying = false;
+
+        public static bool TO_NEXT_LEVEL;
+        public static bool IN_SAFE_ZONE;
+        /// <summary>
+        /// PlayerPrefs keys set to 1 when a level is completed.
+        /// </summary>
+        public static List<string> prefNames = new List<string>();
 
         //BodyParts
         public static string UpperBody = "UpperBody";
