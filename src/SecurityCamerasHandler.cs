@@ -2,6 +2,7 @@ using UnityEngine;
 using DG.Tweening;
 using UnityEngine.Events;
 using DalbeNix;
+using DRAVOLIN.Managers;
 
 /// <summary>
 /// Disables a camera for good. A camera whose PlayerPrefs key, its cameraName, holds 1 starts out
@@ -49,6 +50,9 @@ public class SecurityCamerasHandler : MonoBehaviour {
         }
 
         GetComponent<MeshRenderer>().material = cameraDamagedMaterial;
+
+        // A completed level saves every name in prefNames, so the camera stays destroyed.
+        GameConstants.prefNames.Add(cameraName);
 
         // Listeners run on every call, including the restore from Start.
         OnCameraDestroy.Invoke();

@@ -132,6 +132,8 @@ namespace DalbeNix {
                 + PrefsHandler.GetInstance().CURRENT_PLAYING_CHAPTER + "   Stage " + PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE);
         }
         public void SubmitLevelCompleteAnalyticEvent() {
+            GameAnalyticsSDK.GameAnalytics.NewProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Complete, "Chapter "
+                + PrefsHandler.GetInstance().CURRENT_PLAYING_CHAPTER + "   Stage " + PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE);
         }
         public void SubmitLevelFailAnalyticEvent() {
             GameAnalyticsSDK.GameAnalytics.NewProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Fail, "Chapter "

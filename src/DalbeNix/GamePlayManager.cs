@@ -313,7 +313,10 @@ namespace DalbeNix
 
         public void PlayDeathSound()
         {
-
+            if (SoundManager.instance)
+            {
+                SoundManager.instance.PlaySound(SoundsEnum.Death.ToString(), true);
+            }
         }
 
         void PlayLevelCompleteOrFailSFX(string soundName)
@@ -385,9 +388,8 @@ namespace DalbeNix
         public void RateUsYEs()
         {
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.spy.detective.dog.simulator.game");
-            // Writes "isRateUsDone". The prompt check in UIChangesOnLevelComplete reads IS_RATED
-            // instead.
-            PlayerPrefs.SetInt("isRateUsDone", 1);
+            // Marks the game as rated, as OpenRateUsLink does, so the prompt no longer appears.
+            PrefsHandler.GetInstance().IS_RATED = 1;
             RateUs.SetActive(false);
 
         }

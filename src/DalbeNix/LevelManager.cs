@@ -33,7 +33,7 @@ namespace DalbeNix
 
         void Start()
         {
-
+            InitializeLevel();
         }
 
         public void InitializeLevel()

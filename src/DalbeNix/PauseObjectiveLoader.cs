@@ -63,8 +63,17 @@ namespace DalbeNix {
 
         //--------------- Update Method ---------------//
 
+        /// <summary>
+        /// Objective 2 is StageObjectives[0], as in StageManager; only the objectives the stage has
+        /// are filled, with progress written "progress/target".
+        /// </summary>
         void UpdateObjectiveUI() {
-
+            TMPro.TextMeshProUGUI[] headings = { objective02HeadingText, objective03HeadingText, objective04HeadingText, objective05HeadingText };
+            TMPro.TextMeshProUGUI[] progresses = { objective02ProgressText, objective03ProgressText, objective04ProgressText, objective05ProgressText };
+            for (int i = 0; i < headings.Length && i < currentStage.StageObjectives.Count; i++) {
+                headings[i].text = currentStage.StageObjectives[i].objectiveName;
+                progresses[i].text = currentStage.StageObjectives[i].objectiveProgress + "/" + currentStage.StageObjectives[i].objectiveTarget;
+            }
         }
     }
 }

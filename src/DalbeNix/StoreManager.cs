@@ -27,6 +27,7 @@ namespace DalbeNix {
             // spawns its items here.
             SetWeaponPartItemInSalvage01();
             SetWeaponPartItemInSalvage02();
+            SetBoostItemInSalvage();
         }
 
         void MakeSingleton() {

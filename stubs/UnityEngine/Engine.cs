@@ -67,7 +67,7 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = seconds * Time.timeScale;
             scaledTime += Time.deltaTime;
-            foreach (MonoBehaviour b in Behaviours().Where(b => !b.started))
+            foreach (MonoBehaviour b in Behaviours().Where(b => b.live && !b.started).ToList())
                 if (b.live && !b.started) { b.started = true; Call(b, "Start", null); }
             foreach (MonoBehaviour b in Behaviours())
                 if (b.live && b.started) Call(b, "Update", null);

@@ -101,7 +101,7 @@ namespace DRAVOLIN.Managers
         //---------------------------On Disable-----------------//
         private void OnDisable()
         {
-
+            ConsoliAds.onRewardedVideoAdCompletedEvent -= CompleteReward;
         }
         //---------------------------Foward Button-----------//
         public void ForwardButtonPress()
@@ -197,6 +197,8 @@ namespace DRAVOLIN.Managers
         }
         private void OnEnable()
         {
+            // A completed rewarded video unlocks one more level; removed again in OnDisable.
+            ConsoliAds.onRewardedVideoAdCompletedEvent += CompleteReward;
             // Lock state is rebuilt from prefs every time this is enabled: clear all locks, then
             // UnLockLevels relocks those above the highest.
             for (int x = 0; x < lvl_locks.Length; x++)
