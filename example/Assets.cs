@@ -92,7 +92,7 @@ public static class Assets
         {
             new FoodItem { foodName = "Burger", foodType = FoodTypeEnum.Food, foodPrice = 50, fatGain = 5, hungerFill = 30 },
             new FoodItem { foodName = "Soda", foodType = FoodTypeEnum.FastFood, foodPrice = 20, fatGain = 2, staminaRecovered = 15 },
-            new FoodItem { foodName = "Energy Shot", foodType = FoodTypeEnum.PowerUp, foodPrice = 80, staminaRecovered = 40 }
+            new FoodItem { foodName = "Protein", foodType = FoodTypeEnum.PowerUp, foodPrice = 80, staminaRecovered = 40 }
         };
     }
 

@@ -17,6 +17,7 @@ public static class Program
 {
     const float FrameTime = 1f / 30;
     static string lastScreen = "";
+    static int shownLoads;
 
     public static void Main(string[] args)
     {
@@ -137,8 +138,10 @@ public static class Program
         return null;
     }
 
+    /// <summary>A freshly loaded scene is shown after its first frame, once its Start methods have run.</summary>
     static void PrintIfChanged()
     {
+        if (shownLoads != Scenes.Loads) { shownLoads = Scenes.Loads; Engine.Frame(FrameTime); }
         string screen = Screen();
         if (screen != lastScreen) Console.Write(screen);
         lastScreen = screen;

@@ -16,10 +16,12 @@ using UnityEngine.UI;
 public static class Scenes
 {
     public static string Current;
+    public static int Loads;
 
     public static void Build(string name)
     {
         Current = name;
+        Loads++;
         Engine.AddResource("SoundHandler", Assets.Sounds());
         switch (name)
         {
@@ -103,6 +105,7 @@ public static class Scenes
         menu.gameExitPanel = Obj("QuitDialog", canvas, false);
         Txt(menu.gameExitPanel, "Question", "Quit the game?");
         menu.settingsPanel = Obj("SettingsPanel", canvas, false);
+        Btn(menu.settingsPanel, "SoundToggle");
         menu.boostsPanel = Obj("BoostsPanel", canvas, false);
 
         menu.storyPanel = Obj("StoryPanel", canvas);
