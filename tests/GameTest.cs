@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using DRAVOLIN.Managers;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -45,6 +46,11 @@ public abstract class GameTest : IDisposable
     protected static void Do(string line) { Program.Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries)); }
 
     protected static GameObject Find(string name) { return Program.Find(name, true); }
+
+    protected static string Text(string parent, string name)
+    {
+        return Find(parent).GetComponentsInChildren<TMPro.TextMeshProUGUI>().Single(t => t.name == name).text;
+    }
 
     protected static string Text(string name)
     {

@@ -280,4 +280,37 @@ public class MenuTests : GameTest
         ads.SendEmail();
         Assert.Contains("subject=FEEDBACK%2FSUGGESTION%20-%20Big", Log.ToString());
     }
+
+    [Fact]
+    public void StoreCoinChecksTakeExactPricesAndBoostsStopAtTheirMaximum()
+    {
+        Load("MainMenu");
+        Do("MainMenuManager.OpenStorePanel");
+        Coins(100);
+        Do("NonConsumableWeaponPartsUIManager#1.UpgradeWeaponParts");
+        Assert.Equal(9, WeaponsInventoryManager.instance.GetNonConsumableWeaponByID(1).weaponLevelsList[0].currentParts);
+        Assert.Equal(0, CoinsManager.coinsManagerInstance.currentCoins);
+        ConsumableBoostsStoreUIManager offer = Object.FindObjectOfType<ConsumableBoostsStoreUIManager>();
+        ConsumableBoosts boost = WeaponsInventoryManager.instance.consumeableBoostsList.Single(b => b.boostName == offer.GetComponentsInChildren<TMPro.TextMeshProUGUI>()[0].text);
+        boost.availableQuantity = boost.maxQuantity;
+        Coins(1000);
+        Do("ConsumableBoostsStoreUIManager.BuyWeaponBoosts");
+        Assert.Equal(boost.maxQuantity, boost.availableQuantity);
+        Assert.Equal(1000, CoinsManager.coinsManagerInstance.currentCoins);
+        Assert.False(Shown("CurrencyPanel"));
+    }
+
+    [Fact]
+    public void XpLevelsStopAt99()
+    {
+        Load("MainMenu");
+        XPManager xp = XPManager.xpInstance;
+        xp.PLAYER_CURRENT_XP = 98;
+        xp.currentXP = 98;
+        xp.xpFillValue = 1;
+        xp.AddXPProgress();
+        xp.AddXPProgress();
+        Assert.Equal(99, xp.PLAYER_CURRENT_XP);
+        Assert.Equal("99\n Lvl", Text("XP"));
+    }
 }

@@ -331,12 +331,13 @@ namespace DalbeNix
         public void PlayerRevive()
         {
             // The 200 is overwritten by maxHealth on the next line. Rebind resets the animator out
-            // of its death state, and time scale goes back to 1.
+            // of its death state, the health bars refill, and time scale goes back to 1.
             FindObjectOfType<Invector.CharacterController.vThirdPersonController>().currentHealth = 200;
             FindObjectOfType<Invector.CharacterController.vThirdPersonController>().currentHealth = FindObjectOfType<Invector.CharacterController.vThirdPersonController>().maxHealth;
             vThirdPersonController.instance.triggerDieBehaviour = false;
             vThirdPersonController.instance.isDead = false;
             FindObjectOfType<Invector.CharacterController.vThirdPersonController>().GetComponent<Animator>().Rebind();
+            PlayerHealthHandler.instance.ReviveHealth();
             Time.timeScale = 1;
         }
 
