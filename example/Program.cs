@@ -53,7 +53,7 @@ public static class Program
             case "enter": Touch(words[1], words[2], "OnTriggerEnter"); break;
             case "exit": Touch(words[1], words[2], "OnTriggerExit"); break;
             case "collide":
-                Find(words[1]).SendMessage("OnCollisionEnter", new Collision(Find(words[2]).GetComponent<Collider>()));
+                Find(words[1]).transform.SendMessage("OnCollisionEnter", new Collision(Find(words[2]).GetComponent<Collider>()), SendMessageOptions.DontRequireReceiver);
                 Engine.Frame(FrameTime);
                 break;
             case "hit": Hit(Find(words[1]), float.Parse(words[2])); Engine.Frame(FrameTime); break;
@@ -74,8 +74,8 @@ public static class Program
     static void Touch(string first, string second, string message)
     {
         GameObject a = Find(first), b = Find(second);
-        a.SendMessage(message, b.GetComponent<Collider>());
-        b.SendMessage(message, a.GetComponent<Collider>());
+        a.transform.SendMessage(message, b.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
+        b.transform.SendMessage(message, a.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
         Engine.Frame(FrameTime);
     }
 

@@ -16,6 +16,7 @@ using UnityEngine.UI;
 public static class Scenes
 {
     public static string Current;
+    static GameManager missionManager;
     public static int Loads;
 
     public static void Build(string name)
@@ -320,6 +321,7 @@ public static class Scenes
         Btn(select.MM, "RemoveAdsTag").gameObject.tag = "RemoveAds";
         select.levelSelection = mainMenu.LevelSelection = Obj("LevelSelection", canvas);
         select.Loading = Obj("MissionLoading", canvas);
+        Txt(select.Loading, "Text", "Loading...");
         select.exitPanel = Obj("MissionExitPanel", canvas, false);
         mainMenu.ExitBG = Obj("ExitBG", canvas);
         Txt(mainMenu.ExitBG, "Question", "Leave the missions?");
@@ -452,8 +454,17 @@ public static class Scenes
         headings.stageObjective1HeadingText = Tmp(stageHeadings, "Objective1");
         headings.stageObjective2HeadingText = Tmp(stageHeadings, "Objective2");
 
-        Missions(hud, world, forms.playerLizardPrefab.transform);
+        Level[] missions = Missions(hud, world, forms.playerLizardPrefab.transform);
         Props(hud, world);
+        for (int chapter = 1; chapter <= 2; chapter++)
+            for (int stage = 1; stage <= 5; stage++)
+                foreach (GameObject enemy in (chapter == 1 ? levelsHandler.chapter01StagesList : levelsHandler.chapter02StagesList)[stage - 1].enemiesInLevel)
+                {
+                    NPCHealthHandler npc = enemy.GetComponent<NPCHealthHandler>();
+                    npc.onDead.AddListener(missions[stage - 1].IncKillCount);
+                    npc.onDead.AddListener(missionManager.ShowKillCount);
+                    if (stage == 2) npc.onDead.AddListener(missions[1].LevelCheckPoint[1].GetComponent<Level_CheckPoint>().KillInCheckPoint);
+                }
 
         transformer.SetActive(true);
         levels.SetActive(true);
@@ -476,10 +487,10 @@ public static class Scenes
 
     /// <summary>GameManager's HUD and one mission per stage: kills through an objective chain, checkpoints,
     /// a timed kill mission, arrests, and kills with arrests.</summary>
-    static void Missions(GameObject hud, GameObject world, Transform player)
+    static Level[] Missions(GameObject hud, GameObject world, Transform player)
     {
         GameObject managerObject = Obj("GameManager", hud, false);
-        GameManager manager = Add<GameManager>(managerObject);
+        GameManager manager = missionManager = Add<GameManager>(managerObject);
         manager.FillImages = Img(hud, "BombFill", 0);
         manager.ObjectiveDLG = Obj("MissionObjectiveDialog", hud, false);
         Txt(manager.ObjectiveDLG, "Text", "Mission briefing");
@@ -500,6 +511,9 @@ public static class Scenes
         manager.onComplete.AddListener(() => complete.SetActive(true));
         manager.onFail.AddListener(() => fail.SetActive(true));
 
+        GameObject message = Obj("Message", hud, false);
+        Txt(message, "Text", "Checkpoint reached");
+        Add<MSG>(message).delay = 3;
         GameObject missions = Obj("Missions", world, false);
         GameLevels gameLevels = Add<GameLevels>(missions);
         gameLevels.Missions = new Level[5];
@@ -517,7 +531,7 @@ public static class Scenes
             level.MissionType = types[m];
             level.LevelTimerType = m == 2 ? TimerType.TimeBased : TimerType.NoTimer;
             level.LevelTime = 75;
-            level.MaxKills = m == 3 ? 0 : 3;
+            level.MaxKills = m == 3 ? 0 : m == 0 ? 6 : 3;
             level.MaxArrests = m >= 3 ? 2 : 0;
             level.Player = player;
             level.PlayerSpawnPoint = Obj("SpawnPoint", missionObject).transform;
@@ -557,6 +571,8 @@ public static class Scenes
                     checkPoint.CompleteOn = c == 1 ? Reason.Kill : Reason.CheckPointCompleted;
                     checkPoint.KillsToComplete = 2;
                     checkPoint.WaitBeforeCompletion = 1;
+                    checkPoint.OnCheckPointComplete = new UnityEngine.Events.UnityEvent();
+                    checkPoint.OnCheckPointComplete.AddListener(() => message.SetActive(true));
                     level.LevelCheckPoint[c] = point;
                 }
                 level.MaxKills = 0;
@@ -584,6 +600,7 @@ public static class Scenes
         environments.gameObject.SetActive(true);
         managerObject.SetActive(true);
         missions.SetActive(true);
+        return gameLevels.Missions;
     }
 
     static void L1(GameObject training, AudioSource sound)
@@ -603,16 +620,14 @@ public static class Scenes
     /// <summary>The HUD helpers, doors and devices, controls, camera and sound of jobs J23 to J25.</summary>
     static void Props(GameObject hud, GameObject world)
     {
-        LevelObjective typed = Add<LevelObjective>(Obj("LevelObjective", hud, false));
+        LevelObjective typed = Add<LevelObjective>(Obj("LevelObjective", hud));
         typed.Objectives = new[] { "Find the vault", "Open it" };
+        typed.DisplayOn = LevelObjective.D_On.OnEvent;
         typed.Objective = Obj("TypedObjective", hud, false);
         typed.ObjectiveText = Txt(typed.Objective, "Text");
         Audio(typed.ObjectiveText.gameObject, "Typing");
         Btn(typed.Objective, "OkButton");
         typed.WaitBeforeDisplay = 1;
-        GameObject message = Obj("Message", hud, false);
-        Txt(message, "Text", "Checkpoint reached");
-        Add<MSG>(message).delay = 3;
         Add<CameraFacingBillboard>(Obj("Billboard", world)).m_Camera = Add<Camera>(Obj("BillboardCamera", world));
         GameObject lit = Obj("LitWall", world);
         Add<MeshRenderer>(lit);
@@ -643,6 +658,12 @@ public static class Scenes
         hack.progressFillImage = Img(hackPanel, "Progress", 0);
         Zone(world, "HackZone", () => { rollPanel.SetActive(true); hackPanel.SetActive(true); });
         Zone(world, "PinZone", () => pinPanel.SetActive(true));
+        Zone(world, "EnemyAlarm", () => Debug.Log("Alarm: an enemy crossed the line")).checkLayer = true;
+        GameObject intruder = Obj("Intruder", world);
+        intruder.tag = "Enemy";
+        intruder.layer = LayerMask.NameToLayer("Enemy");
+        Add<BoxCollider>(intruder);
+        Add<BoxCollider>(Obj("Blaster", world)).gameObject.tag = "blaster";
 
         GameObject door = Obj("OfficeDoor", world);
         Add<Animator>(door).enabled = false;
@@ -663,6 +684,8 @@ public static class Scenes
         VaultDoorHandler vaultDoor = Add<VaultDoorHandler>(vault);
         vaultDoor.force = 500; vaultDoor.radious = 10; vaultDoor.timeToBlast = 3;
         vaultDoor.explosionObject = Obj("Explosion", vault, false);
+        Zone(world, "ChargeLeft", vaultDoor.InvokeBlastVault);
+        Zone(world, "ChargeRight", vaultDoor.InvokeBlastVault);
         for (int i = 0; i < 3; i++) { GameObject piece = Obj("Piece" + (i + 1), vault); piece.transform.position = new Vector3(i - 1, 1, 2); Add<Rigidbody>(piece).isKinematic = true; }
 
         GameObject cameras = Obj("SecurityCameras", world);
@@ -727,7 +750,7 @@ public static class Scenes
         spawner.shooterManager = Add<vShooterManager>(Obj("Shooter", world));
     }
 
-    static void Zone(GameObject world, string name, Action onTrigger)
+    static ActionDone_OnTrigger Zone(GameObject world, string name, Action onTrigger)
     {
         GameObject zone = Obj(name, world);
         Add<BoxCollider>(zone);
@@ -735,5 +758,6 @@ public static class Scenes
         action.onTrigger = new UnityEngine.Events.UnityEvent();
         action.onTrigger.AddListener(onTrigger);
         action.onHit = new UnityEngine.Events.UnityEvent();
+        return action;
     }
 }

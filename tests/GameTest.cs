@@ -49,12 +49,13 @@ public abstract class GameTest : IDisposable
 
     protected static string Text(string parent, string name)
     {
-        return Find(parent).GetComponentsInChildren<TMPro.TextMeshProUGUI>().Single(t => t.name == name).text;
+        return Text(Find(parent).GetComponentsInChildren<Transform>().Single(t => t.name == name).gameObject);
     }
 
-    protected static string Text(string name)
+    protected static string Text(string name) { return Text(Find(name)); }
+
+    static string Text(GameObject go)
     {
-        GameObject go = Find(name);
         return go.GetComponent<TMPro.TextMeshProUGUI>()?.text ?? go.GetComponent<UnityEngine.UI.Text>().text;
     }
 }

@@ -159,6 +159,8 @@ namespace DRAVOLIN.Managers
         public void StartGame()
         {
             Time.timeScale = 1;
+            // Starts the level timer, which runs until game over.
+            GameConstants.isGameStarted = true;
 
             if (MiniMap != null) MiniMap.SetActive(true);
 
