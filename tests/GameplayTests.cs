@@ -100,7 +100,7 @@ public class GameplayTests : GameTest
         Assert.Contains("progression Complete Chapter 1   Stage 1", Log.ToString());
         Assert.Equal(1, PrefsHandler.GetInstance().UNLOCKED_LEVELS_COUNT);
         Do("hit EnemyC 100");
-        Assert.Single(Log.ToString().Split('\n').Where(l => l.Contains("progression Complete")));
+        Assert.Single(Log.ToString().Split('\n'), l => l.Contains("progression Complete"));
     }
 
     [Fact]

@@ -30,8 +30,6 @@ namespace UnityEngine
 
         public override int GetHashCode() { return base.GetHashCode(); }
 
-        public override string ToString() { return name; }
-
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 
         public static Object[] FindObjectsOfType(Type type)
