@@ -47,6 +47,17 @@ public abstract class GameTest : IDisposable
 
     protected static GameObject Find(string name) { return Program.Find(name, true); }
 
+    protected static bool Shown(string name) { return Find(name).activeInHierarchy; }
+
+    /// <summary>Loads the gameplay scene on a saved chapter and stage and closes the mission briefing.</summary>
+    protected static void Play(int chapter, int stage)
+    {
+        PrefsHandler.GetInstance().CURRENT_PLAYING_CHAPTER = chapter;
+        PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE = stage;
+        Load("GamePlayScene");
+        Do("GameManager.StartGame");
+    }
+
     protected static string Text(string parent, string name)
     {
         return Text(Find(parent).GetComponentsInChildren<Transform>().Single(t => t.name == name).gameObject);

@@ -8,15 +8,6 @@ using Xunit;
 
 public class GameplayTests : GameTest
 {
-    static void Play(int chapter, int stage)
-    {
-        PrefsHandler.GetInstance().CURRENT_PLAYING_CHAPTER = chapter;
-        PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE = stage;
-        Load("GamePlayScene");
-        Do("GameManager.StartGame");
-    }
-
-    static bool Shown(string name) { return Find(name).activeInHierarchy; }
 
     static void CompleteLevel()
     {

@@ -11,8 +11,6 @@ public class MenuTests : GameTest
 {
     static void Coins(int amount) { CoinsManager.coinsManagerInstance.AddCoins(amount); }
 
-    static bool Shown(string name) { return Find(name).activeInHierarchy; }
-
     [Fact]
     public void J1_TheSplashLoadsTheMainMenuAfterTwoSeconds()
     {

@@ -7,15 +7,7 @@ using Xunit;
 
 public class MissionTests : GameTest
 {
-    static void Play(int stage, bool start = true)
-    {
-        PrefsHandler.GetInstance().CURRENT_PLAYING_CHAPTER = 1;
-        PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE = stage;
-        Load("GamePlayScene");
-        if (start) Do("GameManager.StartGame");
-    }
 
-    static bool Shown(string name) { return Find(name).activeInHierarchy; }
     static bool Locked(int level) { return Find("Level" + level).transform.GetChild(0).gameObject.activeSelf; }
 
     [Fact]
@@ -106,7 +98,7 @@ public class MissionTests : GameTest
     [Fact]
     public void J21_CheckpointsOpenInOrderAndCompleteTheMission()
     {
-        Play(2);
+        Play(1, 2);
         Assert.Equal(new Vector3(6, 0, 4).x, Find("Companion").transform.position.x);
         Assert.True(Shown("CheckPoint1") && !Shown("CheckPoint2"));
         Do("enter Lizard CheckPoint1");
@@ -128,7 +120,7 @@ public class MissionTests : GameTest
     [Fact]
     public void J21_TimedMissionsCountDownAndFailuresCallTheFailPanel()
     {
-        Play(3);
+        Play(1, 3);
         Do("wait 0.1");
         Assert.Equal("1 : 15", Text("Value"));
         Do("wait 20");
@@ -144,7 +136,7 @@ public class MissionTests : GameTest
     [Fact]
     public void CaptureMissionsCompleteOnArrestsAndKillCaptureOnBoth()
     {
-        Play(4);
+        Play(1, 4);
         Do("Level.IncArrestCount");
         Do("wait 1.1");
         Assert.False(Shown("MissionCompletePanel"));
@@ -152,7 +144,7 @@ public class MissionTests : GameTest
         Do("wait 1.1");
         Assert.True(Shown("MissionCompletePanel"));
 
-        Play(5);
+        Play(1, 5);
         Do("Level.IncArrestCount");
         Do("Level.IncArrestCount");
         Do("hit EnemyA 100");
@@ -167,7 +159,7 @@ public class MissionTests : GameTest
     [Fact]
     public void CheckPointsCompleteOnceByTheirReason()
     {
-        Play(1);
+        Play(1, 1);
         int completions = 0;
         GameObject go = Scenes.Obj("Zone", Find("Mission1"));
         Level_CheckPoint point = go.AddComponent<Level_CheckPoint>();
@@ -189,7 +181,7 @@ public class MissionTests : GameTest
     [Fact]
     public void J22_ObjectiveChainsAdvanceAndTheBombResetsWhenLeft()
     {
-        Play(1);
+        Play(1, 1);
         Assert.False(Shown("Drill2"));
         Do("enter Lizard Drill1");
         Assert.True(Shown("Drill2"));
@@ -218,7 +210,7 @@ public class MissionTests : GameTest
     [Fact]
     public void J22_TriggerZonesFireOnThePlayerTheEnemyAndTheSecondBlast()
     {
-        Play(1);
+        Play(1, 1);
         Do("enter Lizard PinZone");
         Assert.True(Shown("PinCodePanel"));
         Find("PinCodePanel").SetActive(false);

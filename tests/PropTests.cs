@@ -11,22 +11,14 @@ using Xunit;
 
 public class PropTests : GameTest
 {
-    static void Play(int stage = 1)
-    {
-        PrefsHandler.GetInstance().CURRENT_PLAYING_CHAPTER = 1;
-        PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE = stage;
-        Load("GamePlayScene");
-        Do("GameManager.StartGame");
-    }
 
-    static bool Shown(string name) { return Find(name).activeInHierarchy; }
     static string Sprite(string name) { return Find(name).GetComponent<Image>().sprite.name; }
 
     [Fact]
     public void J23_NavigatorPointsAtTheTargetAndShowsTheFlatDistance()
     {
         GameConstants.LEVELNO = 3;
-        Play();
+        Play(1, 1);
         Assert.Equal("5m", Text("Distance"));
         Assert.False(Find("TargetAbove").activeSelf || Find("TargetBelow").activeSelf);
         Find("Target").transform.position = new Vector3(-10, 0, 0);
@@ -42,7 +34,7 @@ public class PropTests : GameTest
     [Fact]
     public void J23_ObjectivesAreTypedLetterByLetterAndMessagesHide()
     {
-        Play();
+        Play(1, 1);
         LevelObjective typed = Object.FindObjectOfType<LevelObjective>();
         Text text = Find("TypedObjective").transform.GetChild(0).GetComponent<Text>();
         typed.SendMessage("ShowCurrentObjective", SendMessageOptions.DontRequireReceiver);
@@ -73,7 +65,7 @@ public class PropTests : GameTest
     [Fact]
     public void J23_BillboardsFaceTheCameraAndLightmapsApply()
     {
-        Play();
+        Play(1, 1);
         Find("BillboardCamera").transform.rotation = Quaternion.Euler(0, 90, 0);
         Do("wait 0.1");
         Assert.Equal(90, Find("Billboard").transform.eulerAngles.y, 1);
@@ -85,7 +77,7 @@ public class PropTests : GameTest
     [Fact]
     public void J24_ThePinCodeIsCheckedDigitByDigit()
     {
-        Play();
+        Play(1, 1);
         Do("enter Lizard PinZone");
         Do("PinCodeDoorHandler.EnterValue 4");
         Do("PinCodeDoorHandler.EnterValue 8");
@@ -104,7 +96,7 @@ public class PropTests : GameTest
     [Fact]
     public void J24_TheElectricalDoorStopsItsColumnsInTurnAndTheHackFills()
     {
-        Play();
+        Play(1, 1);
         Do("enter Lizard HackZone");
         Do("wait 4.1");
         Assert.False(Find("Column1").activeSelf);
@@ -124,14 +116,14 @@ public class PropTests : GameTest
     [Fact]
     public void J24_DoorsAndBoardsOpenAndSaveTheirState()
     {
-        Play();
+        Play(1, 1);
         Do("DoorUnlocker.UnLockDoor");
         Assert.True(Find("OfficeDoor").GetComponent<Animator>().enabled);
         PrefsHandler.GetInstance().CURRENT_LEVEL_NO = 1;
-        Play();
+        Play(1, 1);
         Assert.False(Find("OfficeDoor").GetComponent<Animator>().enabled);
         PrefsHandler.GetInstance().CURRENT_LEVEL_NO = 2;
-        Play();
+        Play(1, 1);
         Assert.True(Find("OfficeDoor").GetComponent<Animator>().enabled);
 
         Do("BoardCrackingHandler.OpenBoard");
@@ -147,7 +139,7 @@ public class PropTests : GameTest
     [Fact]
     public void J24_TheVaultBlastsAfterItsDelayWithTheDeathSoundOutsideTheSafeZone()
     {
-        Play();
+        Play(1, 1);
         Do("enter Blaster ChargeLeft");
         Do("enter Blaster ChargeRight");
         Do("wait 2.8");
@@ -168,13 +160,13 @@ public class PropTests : GameTest
     [Fact]
     public void J24_ADestroyedCameraStaysDestroyedAfterTheLevelIsCompleted()
     {
-        Play();
+        Play(1, 1);
         Do("SecurityCamerasHandler@SecurityCamera1.DamageCamera");
         Assert.False(Find("SecurityCamera1").transform.GetChild(0).gameObject.activeSelf);
         Do("hit EnemyA 100");
         Do("hit EnemyB 100");
         Do("hit EnemyC 100");
-        Play();
+        Play(1, 1);
         Assert.Equal("CameraBroken", Find("SecurityCamera1").GetComponent<MeshRenderer>().material.name);
         Assert.False(Find("SecurityCamera1").GetComponent<BoxCollider>().enabled);
         Assert.StartsWith("CameraLens", Find("SecurityCamera2").GetComponent<MeshRenderer>().material.name);
@@ -183,7 +175,7 @@ public class PropTests : GameTest
     [Fact]
     public void J25_ControlLayoutsSwapKeepingPositionsAcrossReloads()
     {
-        Play();
+        Play(1, 1);
         Assert.True(Find("Layout2").transform.GetChild(0).gameObject.activeSelf && !Find("Layout1").transform.GetChild(0).gameObject.activeSelf);
         Assert.Equal(100, Find("Layout2").transform.GetChild(1).position.x);
         Do("ControllerSwitch.ControllerChanger");
@@ -198,7 +190,7 @@ public class PropTests : GameTest
     [Fact]
     public void J25_TheCameraGlidesOrbitsWithinItsLimitsAndGlidesBack()
     {
-        Play();
+        Play(1, 1);
         Transform camera = Find("VehicleCamera").transform;
         Do("CameraAdjustment.shiftCamera");
         Assert.False(Find("VehicleCamera").GetComponent<VehicleCameraController>().enabled);
@@ -220,7 +212,7 @@ public class PropTests : GameTest
     [Fact]
     public void J25_SoundClicksTweensSpawnsAndTimeStop()
     {
-        Play();
+        Play(1, 1);
         Do("SoundController.StopSound");
         Assert.True(Find("BackgroundMusic").GetComponent<AudioSource>().mute && Find("TaskSound").GetComponent<AudioSource>().mute);
         Assert.False(Find("ButtonSound").GetComponent<AudioSource>().mute || Find("FailSound").GetComponent<AudioSource>().mute);
