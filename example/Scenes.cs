@@ -546,10 +546,13 @@ public static class Scenes
 
             L2_Script chain = Add<L2_Script>(missionObject);
             chain.CurrentObjective = currentObjective;
-            chain.Activities = new GameObject[0];
-            chain.Objectives = new bool[0];
             chain.Objectives_Text = new[] { "Fight your way through" };
-            if (m == 0)
+            if (m != 0)
+            {
+                chain.Activities = new[] { Task(missionObject, "Area" + (m + 1), TriggerType.SimpleTrigger, 0, taskSound).gameObject };
+                chain.Objectives = new bool[1];
+            }
+            else
             {
                 chain.Activities = new[]
                 {

@@ -41,6 +41,6 @@ public class BoardCrackingHandler : MonoBehaviour
 
 	public void CloseBoard()
 	{
-		return;
+		referenceBoard.GetComponent<BoardUnlocker>().CloseBoard();
 	}
 }

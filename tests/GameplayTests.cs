@@ -108,6 +108,7 @@ public class GameplayTests : GameTest
         Assert.False(Shown("RevivePanel"));
         Assert.Equal(100, vThirdPersonController.instance.currentHealth);
         Assert.Equal(100, health.healthAmount);
+        Assert.Equal(1, Find("ArmorBar").GetComponent<Image>().fillAmount);
         Assert.Equal(1, Time.timeScale);
         KillPlayer();
         Assert.False(Shown("RevivePanel"));
@@ -123,7 +124,7 @@ public class GameplayTests : GameTest
         Do("collide Lizard Water");
         Assert.True(Shown("RevivePanel"));
         Do("GamePlayManager.CloseRevivePanel");
-        Assert.True(Shown("LevelFailPanel"));
+        Assert.True(Shown("LevelFailPanel") && !Shown("RevivePanel"));
         Assert.Contains("shows interstitial 1", Log.ToString());
         Assert.Equal(0, PrefsHandler.GetInstance().RATE_US_COUNTER);
 

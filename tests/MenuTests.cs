@@ -91,6 +91,8 @@ public class MenuTests : GameTest
         Assert.Equal("2", Text("StageNo"));
         Assert.Equal("Survive", Text("Objective1"));
         Assert.Equal("Clear the gate", Text("Objective2"));
+        Assert.Equal("Reach the tower", Text("Objective3"));
+        Assert.Equal("", Text("Objective4"));
     }
 
     [Fact]

@@ -20,7 +20,7 @@ public class MissionTests : GameTest
         Do("LevelSelectionScript.MainMenuPlayPress LevelSelection");
         Assert.True(Shown("MissionLoading"));
         Frames(4);
-        Assert.Equal("gameplay", Scenes.Current);
+        Assert.True(Scenes.Current == "gameplay" && Shown("Mission1"));
         Load("MainMenu");
         Do("LevelSelectionScript.MainMenuPlayPress LevelSelection");
         Assert.True(Shown("LevelSelection"));
@@ -34,7 +34,8 @@ public class MissionTests : GameTest
         Assert.StartsWith("1. Terrorist have occupied first floor", Text("Objective"));
         Do("LevelSelectionScript.PlayBtnPressed");
         Frames(4);
-        Assert.Equal("gameplay", Scenes.Current);
+        Assert.True(Shown("Mission3") && !Shown("Mission1"));
+        Assert.DoesNotContain("Exception", Log.ToString());
     }
 
     [Fact]

@@ -422,6 +422,7 @@ namespace DalbeNix
         /// </summary>
         public void CloseRevivePanel()
         {
+            revivePanel.SetActive(false);
             PlayButtonSFX();
             LevelFailActivities();
             ResumeAllAudio();

@@ -59,6 +59,7 @@ namespace DalbeNix
             playerHealth.armorAmount = 70;
             playerHealth.isdead = false;
             playerHealth.healthBar.fillAmount = 1;
+            playerHealth.armorBar.fillAmount = 1;
             isDead = false;
            
         }

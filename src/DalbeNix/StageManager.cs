@@ -86,7 +86,14 @@ namespace DalbeNix {
             stageObjective2HeadingText.text = currentStage.StageObjectives[0].objectiveName;
         }
 
+        /// <summary>
+        /// Headings 3 to 5 show StageObjectives[1] to [3] where the stage has them and are empty otherwise.
+        /// </summary>
         void SetStageObjectives() {
+            TextMeshProUGUI[] headings = { stageObjective3HeadingText, stageObjective4HeadingText, stageObjective5HeadingText };
+            for (int i = 0; i < headings.Length; i++) {
+                headings[i].text = i + 1 < currentStage.StageObjectives.Count ? currentStage.StageObjectives[i + 1].objectiveName : "";
+            }
             //Chapter One
             if(currentChapterID == 1) {
                 for(int i = 0; i < currentChapter.chapterStages.Count; i++) {

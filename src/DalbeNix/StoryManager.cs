@@ -3,6 +3,7 @@ using UnityEngine;
 using TMPro;
 using DG.Tweening;
 using UnityEngine.UI;
+using DRAVOLIN.Managers;
 
 namespace DalbeNix {
     /// <summary>
@@ -124,6 +125,7 @@ namespace DalbeNix {
         public void OpenChapterStage(int stageID) {
             PrefsHandler.GetInstance().CURRENT_PLAYING_CHAPTER = currentChapterID;
             PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE = stageID;
+            PrefsHandler.GetInstance().CURRENT_LEVEL_NO = GameConstants.LEVELNO = (currentChapterID - 1) * 5 + stageID - 1;
             MainMenuManager.instance.OpenStagePanel(true);
         }
         #endregion

@@ -193,6 +193,10 @@ namespace DRAVOLIN.Managers
         {
               // Shown before the async load starts so it covers the load.
               Loading.SetActive(true);
+            // Level n is chapter n / 5 + 1, stage n % 5 + 1, as the gameplay scene reads it.
+            PrefsHandler.GetInstance().CURRENT_PLAYING_CHAPTER = GameConstants.LEVELNO / 5 + 1;
+            PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE = GameConstants.LEVELNO % 5 + 1;
+            PrefsHandler.GetInstance().CURRENT_LEVEL_NO = GameConstants.LEVELNO;
             SceneManager.LoadSceneAsync("gameplay");
         }
         private void OnEnable()
