@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Scrolls this mesh's texture diagonally on every frame and forwards open requests to the
+/// Scrolls this mesh's texture diagonally on every frame and forwards open and close requests to the
 /// referenced board.
 /// </summary>
 public class BoardCrackingHandler : MonoBehaviour
