@@ -335,9 +335,10 @@ public static class Scenes
         select.lvl_Buttons = new GameObject[10];
         select.lvl_locks = new GameObject[10];
         select.selectedAnim = new GameObject[10];
+        select.levelPairs = new[] { Obj("LevelPair1", select.levelSelection), Obj("LevelPair2", select.levelSelection, false) };
         for (int i = 0; i < 10; i++)
         {
-            select.lvl_Buttons[i] = Btn(select.levelSelection, "Level" + (i + 1)).gameObject;
+            select.lvl_Buttons[i] = Btn(select.levelPairs[i / 5], "Level" + (i + 1)).gameObject;
             select.lvl_locks[i] = Obj("Lock", select.lvl_Buttons[i]);
             Txt(select.lvl_locks[i], "Icon", "locked");
             select.selectedAnim[i] = Obj("Selected", select.lvl_Buttons[i], false);

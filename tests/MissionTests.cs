@@ -30,6 +30,10 @@ public class MissionTests : GameTest
         Do("ConsoliAds.ShowRewardedVideo 1");
         Assert.False(Locked(4));
         Assert.True(Locked(5));
+        Do("LevelSelectionScript.ForwardButtonPress");
+        Assert.True(Shown("Level6") && !Shown("Level5") && !Shown("Forward") && Shown("Backward"));
+        Do("LevelSelectionScript.BackwardButtonPress");
+        Assert.True(Shown("Level5") && !Shown("Level6") && Shown("Forward") && !Shown("Backward"));
         Do("LevelSelectionScript.GotoObjectiveScreen");
         Assert.StartsWith("1. Terrorist have occupied first floor", Text("Objective"));
         Do("LevelSelectionScript.PlayBtnPressed");
@@ -94,6 +98,10 @@ public class MissionTests : GameTest
         Do("wait 1.1");
         Assert.True(Shown("MissionCompletePanel"));
         Assert.True(GameDataManager.instance.GetChapterByID(1).chapterStages[1].stageUnlocked);
+        Find("MissionCompletePanel").SetActive(false);
+        Do("Level.IncKillCount");
+        Do("wait 1.1");
+        Assert.False(Shown("MissionCompletePanel"));
     }
 
     [Fact]
@@ -132,6 +140,10 @@ public class MissionTests : GameTest
         Do("GameManager.DontRevive");
         Do("wait 1");
         Assert.Equal("0 : 54", Text("Value"));
+
+        Play(1, 3);
+        Do("wait 76");
+        Assert.True(Shown("MissionFailedPanel"));
     }
 
     [Fact]
@@ -144,6 +156,10 @@ public class MissionTests : GameTest
         Do("Level.IncArrestCount");
         Do("wait 1.1");
         Assert.True(Shown("MissionCompletePanel"));
+        Find("MissionCompletePanel").SetActive(false);
+        Do("Level.IncArrestCount");
+        Do("wait 1.1");
+        Assert.False(Shown("MissionCompletePanel"));
 
         Play(1, 5);
         Do("Level.IncArrestCount");

@@ -215,7 +215,7 @@ namespace DRAVOLIN.Managers
             if (MissionType == LevelMissionType.Capture)
             {
 
-                if (currentArrests >= MaxArrests)
+                if (currentArrests == MaxArrests)
                 {
                     OnLevelComplete();
 
@@ -224,7 +224,7 @@ namespace DRAVOLIN.Managers
             else if (MissionType == LevelMissionType.CheckPointBased)
             {
 
-                if ((currentKills >= MaxKills) && (currentArrests >= MaxArrests) && ObjectiveComplete)
+                if ((currentKills >= MaxKills) && (currentArrests == MaxArrests) && ObjectiveComplete)
                 {
                     OnLevelComplete();
                 }
@@ -233,7 +233,7 @@ namespace DRAVOLIN.Managers
             else if (MissionType == LevelMissionType.Kill_Capture)
             {
 
-                if ((currentKills >= MaxKills) && (currentArrests >= MaxArrests))
+                if ((currentKills >= MaxKills) && (currentArrests == MaxArrests))
                 {
                     OnLevelComplete();
 
@@ -276,7 +276,7 @@ namespace DRAVOLIN.Managers
 
                 // Kill missions complete once, when the goal is reached, and unlock progress;
                 // later kills make currentKills larger than MaxKills without completing again.
-                if (currentKills >= MaxKills)
+                if (currentKills == MaxKills)
                 {
                     OnLevelComplete();
                     CheckObjectiveAchievement();
@@ -285,7 +285,7 @@ namespace DRAVOLIN.Managers
             else if (MissionType == LevelMissionType.CheckPointBased)
             {
 
-                if ((currentKills >= MaxKills) && (currentArrests >= MaxArrests) && ObjectiveComplete)
+                if ((currentKills == MaxKills) && (currentArrests >= MaxArrests) && ObjectiveComplete)
                 {
                     OnLevelComplete();
                 }
@@ -293,7 +293,7 @@ namespace DRAVOLIN.Managers
             else if (MissionType == LevelMissionType.Kill_Capture)
             {
 
-                if ((currentKills >= MaxKills) && (currentArrests >= MaxArrests))
+                if ((currentKills == MaxKills) && (currentArrests >= MaxArrests))
                 {
                     OnLevelComplete();
 
@@ -318,6 +318,7 @@ namespace DRAVOLIN.Managers
         public void OnTimeUp()
         {
             TimeUp = true;
+            OnLevelFailed();
         }
 
         public void OnLevelComplete()
@@ -338,8 +339,7 @@ namespace DRAVOLIN.Managers
         // Update is called once per frame
         void Update()
         {
-            // Once time is up the timer stops; OnTimeUp sets only the flag and does not fail the
-            // level here.
+            // Once time is up the timer stops; OnTimeUp has failed the level.
             if (TimeUp)
                 return;
             if (LevelTimerType == TimerType.TimeBased)

@@ -106,6 +106,9 @@ namespace DRAVOLIN.Managers
         //---------------------------Foward Button-----------//
         public void ForwardButtonPress()
         {
+            levelPairs[currentPairOnScreen].SetActive(false);
+            currentPairOnScreen++;
+            levelPairs[currentPairOnScreen].SetActive(true);
             // Pair index 1 or higher is treated as the last page, so forward is hidden.
             if (currentPairOnScreen >= 1)
             {
@@ -121,6 +124,9 @@ namespace DRAVOLIN.Managers
         //---------------------------Backward Button-----------//
         public void BackwardButtonPress()
         {
+            levelPairs[currentPairOnScreen].SetActive(false);
+            currentPairOnScreen--;
+            levelPairs[currentPairOnScreen].SetActive(true);
             if (currentPairOnScreen <= 1)
             {
                 backwardButton.SetActive(false);
