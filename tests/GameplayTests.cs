@@ -92,6 +92,10 @@ public class GameplayTests : GameTest
         Assert.Equal(1, PrefsHandler.GetInstance().UNLOCKED_LEVELS_COUNT);
         Do("hit EnemyC 100");
         Assert.Single(Log.ToString().Split('\n'), l => l.Contains("progression Complete"));
+        Find("EnemyA").SetActive(false);
+        Find("EnemyA").SetActive(true);
+        Assert.True(Find("EnemyA").transform.GetChild(0).gameObject.activeSelf);
+        Assert.Equal(1, Find("EnemyA").transform.GetChild(0).GetChild(0).transform.localScale.x);
     }
 
     [Fact]
@@ -152,9 +156,11 @@ public class GameplayTests : GameTest
         Frames(2);
         Assert.Contains("design event UI/UX:Pause Panel:Restart Button Pressed", Log.ToString());
         Assert.Equal("GamePlayScene", Scenes.Current);
-        Do("GamePlayManager.OpenMainMenuScene false");
+        Do("GamePlayManager.Paused");
+        Do("GamePlayManager.OpenMainMenuScene true");
         Frames(2);
         Assert.Equal("MainMenuScene", Scenes.Current);
+        Assert.True(SoundManager.instance.soundEffectSource.enabled);
         Play(1, 1);
         Do("GamePlayManager.OpenNextLevel");
         Assert.True(GameConstants.TO_NEXT_LEVEL);

@@ -101,6 +101,14 @@ public class MenuTests : GameTest
         Load("MainMenu");
         Do("MainMenuManager.OpenWeaponsPanel");
         Assert.Equal(new[] { "Chapter 1", "Chapter 2" }, Find("WeaponsView").GetComponentsInChildren<TMPro.TextMeshProUGUI>().Where(t => t.name == "Title").Select(t => t.text));
+        Do("NonConsumableWeaponUIManager#1.LoadWeaponDetails");
+        NonConsumableWeaponsLevel cannon = WeaponsInventoryManager.instance.GetNonConsumableWeaponByID(3).weaponLevelsList[0];
+        cannon.currentParts = 3;
+        Do("MainMenuManager.OpenWeaponsPanel");
+        Do("NonConsumableWeaponUIManager#3.LoadWeaponDetails");
+        Assert.False(Shown("BuyPartsButton") || Shown("BuildButton") || Shown("UpgradeButton"));
+        cannon.currentParts = 17;
+        Do("MainMenuManager.OpenWeaponsPanel");
         Do("NonConsumableWeaponUIManager#3.LoadWeaponDetails");
         Assert.Equal("LVL -", Text("Level"));
         Assert.True(Shown("BuildButton") && !Shown("UpgradeButton"));
@@ -119,6 +127,10 @@ public class MenuTests : GameTest
         Assert.Equal("LVL 2", Text("Level"));
         Assert.Equal(0, CoinsManager.coinsManagerInstance.currentCoins);
         Assert.True(SaveGame.Load<System.Collections.Generic.List<NonConsumableWeapon>>("WeaponsInventory").Single(w => w.ID == 2).currentLevelNo == 2);
+        Assert.False(Shown("UpgradeProgress"));
+        Do("MainMenuManager.OpenWeaponsPanel");
+        Do("NonConsumableWeaponUIManager#1.LoadWeaponDetails");
+        Assert.True(Shown("UpgradeProgress"));
     }
 
     [Fact]
@@ -147,6 +159,10 @@ public class MenuTests : GameTest
         Assert.Equal(price + (int)System.Math.Round(price * boost.boostUpgradeFactor), boost.boostCurrentPrice);
         Assert.Equal((count + 1) + "/" + boost.maxQuantity, offer.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Single(t => t.name == "Quantity").text);
         Assert.Equal(count + 1, SaveGame.Load<System.Collections.Generic.List<ConsumableBoosts>>("BoostsInventory").Single(b => b.ID == boost.ID).availableQuantity);
+
+        rifle.currentLevelNo = 0;
+        Do("NonConsumableWeaponPartsUIManager#1.LoadWeaponParts");
+        Assert.DoesNotContain("Exception", Log.ToString());
     }
 
     [Fact]
@@ -177,6 +193,10 @@ public class MenuTests : GameTest
         Assert.True(run.interactable);
         Assert.Equal(1, WeaponSelectionViewManager.PrimaryWeaponID);
         Assert.Equal(2, WeaponSelectionViewManager.SecondaryWeaponID);
+        Do("WeaponSelectionItemManager#1.SelectWeapon");
+        Do("WeaponSelectionItemManager#1.SelectWeapon");
+        Assert.True(run.interactable);
+        Assert.Equal(1, Find("PrimarySlot").transform.childCount);
         Assert.Equal("You Have <br>1", Find("PrimarySlot").GetComponentsInChildren<TMPro.TextMeshProUGUI>().Single(t => t.name == "BoostCount").text);
         Assert.False(Find("SecondarySlot").GetComponentInChildren<WeaponPreviewItemManager>().boostButton.interactable);
         Do("WeaponSelectionItemManager#2.SelectWeapon");
@@ -247,6 +267,9 @@ public class MenuTests : GameTest
         Assert.False(Find("FoodButton").GetComponent<Button>().interactable);
         Do("FoodInventoryManager.ChangeButtonState true");
         Assert.True(Find("FoodButton").GetComponent<Button>().interactable);
+        Do("FoodInventoryManager.ReduceItemQuantity Burger");
+        Do("FoodShopManager.BuyFoodItem Burger");
+        Assert.Contains("<inInventory>1</inInventory>", File.ReadAllText(Path.Combine(Application.persistentDataPath, "FoodItems.xml")));
     }
 
     [Fact]

@@ -30,6 +30,8 @@ public class FoodItem
     public int unlockedLevel; 
     public bool lockedState;
     public int inInventory=1;
+
+    public FoodItem Copy() { return (FoodItem)MemberwiseClone(); }
 }
 
 /// <summary>

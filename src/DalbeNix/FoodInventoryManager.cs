@@ -13,6 +13,7 @@ namespace DalbeNix {
 
         public static FoodInventoryManager instance;
         FoodItem newFoodItem;
+        bool foodLoaded;
         public FoodItemContainer foodItemContainer;
         [DevEditorToolbar("UI Panel")]
         public SimpleObjectPool foodButtonObjectPool;
@@ -40,6 +41,9 @@ namespace DalbeNix {
         }
 
         void InvokeFood() {
+            // Runs once: at the latest five seconds after start, or earlier on the first change.
+            if (foodLoaded) return;
+            foodLoaded = true;
             // With no saved file the inspector container stays and no buttons are built.
             if (File.Exists(Application.persistentDataPath + "/FoodItems.xml")) {
                 foodItemContainer = XMLDBManager.Load(foodItemContainer, "FoodItems.xml");
@@ -97,8 +101,11 @@ namespace DalbeNix {
         }
 
         public void AddItemToInventroy(FoodItem foodItem) {
+            InvokeFood();
             // Items merge by name. An existing entry gets inInventory + 1 and the passed item is
-            // dropped; a new name is stored with its own inInventory.
+            // dropped; a new name is stored as a copy with its own inInventory, so the caller's
+            // item is never changed.
+            foodItem = foodItem.Copy();
             if (foodItemContainer.foodContainer != null && foodItemContainer.foodContainer.Count > 0) {
                 newFoodItem = foodItemContainer.foodContainer.Where(a => a.foodName == foodItem.foodName).FirstOrDefault();
                 if (newFoodItem != null) {
@@ -120,6 +127,7 @@ namespace DalbeNix {
         }
 
         public void ReduceItemQuantity(string foodName) {
+            InvokeFood();
             // Food-panel buttons stay disabled after this call until ChangeButtonState(true) runs.
             ChangeButtonState(false);
             if (foodItemContainer.foodContainer != null && foodItemContainer.foodContainer.Count > 0) {

@@ -15,7 +15,7 @@ namespace DalbeNix
         bool levelResult;
         internal bool paused;
         public static GamePlayManager instance;
-        AudioSource[] allAudioSources;
+        AudioSource[] allAudioSources = new AudioSource[0];
 
 
         private void OnEnable()
@@ -64,9 +64,9 @@ namespace DalbeNix
         void StopAllAudio()
         {
             Debug.Log("Mute Audio");
-            // Disables every AudioSource in the scene rather than pausing them. ResumeAllAudio
-            // enables every one, including any that were off before.
-            allAudioSources = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
+            // Disables every enabled AudioSource in the scene rather than pausing them, and keeps
+            // them so that ResumeAllAudio enables only those, not any that were off before.
+            allAudioSources = System.Array.FindAll(FindObjectsOfType(typeof(AudioSource)) as AudioSource[], audio => audio.enabled);
             foreach (AudioSource audio in allAudioSources)
             {
                 audio.enabled = false;
@@ -76,7 +76,6 @@ namespace DalbeNix
         void ResumeAllAudio()
         {
             Debug.Log("Un mute Audio");
-            allAudioSources = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
             foreach (AudioSource audio in allAudioSources)
             {
                 audio.enabled = true;
@@ -176,6 +175,8 @@ namespace DalbeNix
         {
             PlayButtonSFX();
             ToMainMenuStoreEvents(isFromPause);
+            // Restores time scale and audio before the menu loads, as RestartGame does.
+            OnResumed();
             SceneManager.LoadScene("MainMenuScene");
         }
         private void ToMainMenuStoreEvents(bool isFromPause)
@@ -359,10 +360,8 @@ namespace DalbeNix
         #endregion
         #region New
 
-        /// <summary>
-        /// Rating flow: EnjoyingGame leads to RateUs on yes and to Mail on no.
-        /// </summary>
-        public GameObject EnjoyingGame, Mail, RateUs;
+        // Rating flow, on GamePlayHandler's EnjoyingGame, Mail and RateUs: EnjoyingGame leads to
+        // RateUs on yes and to Mail on no.
 
         public void MailYEs()
         {

@@ -45,13 +45,16 @@ namespace DalbeNix
 
         /// <summary>
         /// Caches the bar's current scale so that only its x component changes later; y and z keep
-        /// their authored values.
+        /// their authored values. The bar is shown full again, as a death left it hidden and empty.
         /// </summary>
         public void SetCurrentHealth()
         {          
             currentHealth = maxHealth;
             barScale = fillBar.transform.localScale;
             isDead = false;
+            barScale.x = 1;
+            fillBar.transform.localScale = barScale;
+            fillBar.transform.parent.gameObject.SetActive(true);
         }
 
         public void TakeDamage(DevDamage damage, NonConsumableWeaponTypes weaponTpye)

@@ -97,6 +97,7 @@ namespace DalbeNix {
             } else {
 
                 weaponImage.sprite = weaponUI.weaponBluePrint;
+                DisableButton();
                 // An unbuilt weapon shows only its blueprint and offers a build button once its
                 // parts are complete, with no buy-parts button.
                 if (weaponLevel.currentParts >= weaponLevel.partsRequired) {
@@ -113,10 +114,13 @@ namespace DalbeNix {
             weaponPartsProgressImage.fillAmount = (float)GetWeaponProgress(weaponLevel.currentParts, weaponLevel.partsRequired);
 
             // At the last level no upgrade is possible, so this overrides any button chosen above
-            // and hides the progress panel. It relies on levels being numbered 1 to Count.
+            // and hides the progress panel, which any lower level shows again. It relies on levels
+            // being numbered 1 to Count.
             if (weapon.currentLevelNo == weapon.weaponLevelsList.Count) {
                 DisableButton();
                 upgradeProgressPanel.SetActive(false);
+            } else {
+                upgradeProgressPanel.SetActive(true);
             }
         }
 

@@ -78,9 +78,10 @@ namespace DalbeNix {
             weaponPartsImage.sprite = weaponUI.weaponPartsImage;
             weaponNameText.text = weapon.weaponName;
             weaponPartsToBuyText.text = "GET x" + weaponParts.weaponPartsCount;
-            weaponPartsText.text = weaponLevel.currentParts + "/" + weaponLevel.partsRequired;
+            // A weapon with no entry for its current level has no parts count to show.
+            if (weaponLevel != null) weaponPartsText.text = weaponLevel.currentParts + "/" + weaponLevel.partsRequired;
             weaponPartsPriceText.text = weaponParts.weaponPartsCurrentPrice.ToString();
-            weaponPartsProgressImage.DOFillAmount((float)GetWeaponPartsProgress(), .5f);
+            if (weaponLevel != null) weaponPartsProgressImage.DOFillAmount((float)GetWeaponPartsProgress(), .5f);
         }
 
         /// <summary>

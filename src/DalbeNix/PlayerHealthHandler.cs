@@ -97,9 +97,11 @@ namespace DalbeNix
 
         private void OnCollisionEnter(Collision col)
         {
-            // Matches any tag that contains "Water", not only an exact match.
-            if (col.gameObject.tag.Contains("Water"))
+            // Matches any tag that contains "Water", not only an exact match. Like a death by
+            // damage, it fails the level once.
+            if (col.gameObject.tag.Contains("Water") && !isDead)
             {
+                isDead = true;
                 EventHandler.OnLevelFail.Send();
             }
 

@@ -88,8 +88,7 @@ namespace DalbeNix
         public void SelectWeapon(int weaponID)
         {
             // Primary empty with secondary filled happens after the primary was cleared; choosing
-            // another weapon then loads nothing, so only the secondary's own weapon does anything
-            // here.
+            // the secondary's own weapon clears it, any other fills the primary again.
             if (primaryWeaponObject == null)
             {
                 if (secondaryWeaponObject == null)
@@ -105,6 +104,7 @@ namespace DalbeNix
                         weaponsText.gameObject.SetActive(true);
                         return;
                     }
+                    LoadPrimaryWeaponSlot(weaponID);
                 }
             }
             else if (primaryWeaponObject != null)
