@@ -62,9 +62,9 @@ public class ActionDone_OnTrigger : MonoBehaviour
                 hitCount++;
                 if (onHit != null)
                     onHit.Invoke();
-                // The callback fires only when the count is exactly two, so a count that has
-                // already passed two skips it.
-                if (hitCount==2)
+                // The callback fires once the count has reached two, also when a bullet hit has
+                // already taken it past two.
+                if (hitCount>=2)
                 {
                     InvokeCallBack();
                 }

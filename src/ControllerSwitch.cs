@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class ControllerSwitch : MonoBehaviour {
     /// <summary>
-    /// Static, so its value survives ReloadLevel. Awake flips it again on every load, and each
-    /// switch flips it once more.
+    /// Static, so its value survives ReloadLevel. Every load shows the second layout and Awake
+    /// sets it to match that; each switch flips it once more.
     /// </summary>
     public static bool con=false;
     public GameObject[] Controller1;
@@ -12,6 +12,7 @@ public class ControllerSwitch : MonoBehaviour {
 	// Use this for initialization
 	void Awake ()
     {
+        con = false;
         ChangeController();
     }
 	

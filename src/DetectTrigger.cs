@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class DetectTrigger : MonoBehaviour {
 
-	private GameObject Elemental;
+	public GameObject Elemental;
 	
     public bool done;	
 	 public bool HasDirection = true;

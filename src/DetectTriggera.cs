@@ -7,10 +7,11 @@ public class DetectTriggera : MonoBehaviour
 
     public TriggerType Trigger;
     public int TaskNo;
-    private GameObject Elemental;
+    public GameObject Elemental;
+    bool playerInBomb;
     /// <summary>
-    /// Shared by every zone. The first zone whose Update sees TaskUpdate clears it, so only that
-    /// zone completes its task.
+    /// Shared by every zone. The bomb zone the player is in clears TaskUpdate, so only that zone
+    /// completes its task.
     /// </summary>
     public static bool bombEnter;
     public static bool TaskUpdate=false;
@@ -69,6 +70,7 @@ public class DetectTriggera : MonoBehaviour
                 // Bomb zones do not set done here; the task completes only through TaskUpdate or
                 // BombTaskUpdate.
                 bombEnter = true;
+                playerInBomb = true;
                 GameManager.instance.ActiveFill();
 
             }
@@ -90,6 +92,7 @@ public class DetectTriggera : MonoBehaviour
                 if (Trigger == TriggerType.BombTrigger)
                 {
                     bombEnter = false;
+                    playerInBomb = false;
                 }            
             }
 
@@ -111,7 +114,7 @@ public class DetectTriggera : MonoBehaviour
 
     public void Update()
     {
-        if(TaskUpdate)
+        if(TaskUpdate && playerInBomb)
         {
             TaskUpdate = false;
             BombTaskUpdate();

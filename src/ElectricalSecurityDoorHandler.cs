@@ -103,5 +103,12 @@ public class ElectricalSecurityDoorHandler : MonoBehaviour
 		col2Bool = true;
 		col3Bool = true;
 		startHacking = false;
+		// A finished roll left the columns hidden and the numbers shown.
+		col1.gameObject.SetActive(true);
+		col2.gameObject.SetActive(true);
+		col3.gameObject.SetActive(true);
+		col1Image.gameObject.SetActive(false);
+		col2Image.gameObject.SetActive(false);
+		col3Image.gameObject.SetActive(false);
 	}
 }

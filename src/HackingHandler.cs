@@ -55,10 +55,11 @@ public class HackingHandler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only the image is reset on enable; progressSpeed keeps its value.
+	/// The image and the fill target are reset on enable, so each run fills from zero.
 	/// </summary>
 	private void ResetFillBarImage()
 	{
 		progressFillImage.fillAmount = 0;
+		progressSpeed = 0;
 	}
 }

@@ -49,6 +49,9 @@ public class L2_Script : MonoBehaviour {
         // The last index is not advanced, because UpdateNextObjectivenow reads index plus one.
         if(objectiveindex != Objectives.Length-1)
         {
+            // Takes the done flag from the DetectTriggera component on that activity, before the
+            // done activities are hidden.
+            Objectives[objectiveindex] = Activities[objectiveindex].gameObject.GetComponent<DetectTriggera>().done;
             //DisableObjectives
             for(int i=0;i<Objectives.Length; i++)
             {
@@ -59,8 +62,6 @@ public class L2_Script : MonoBehaviour {
             }
 
             Debug.Log(objectiveindex);
-            // Takes the done flag from the DetectTriggera component on that activity.
-            Objectives[objectiveindex] = Activities[objectiveindex].gameObject.GetComponent<DetectTriggera>().done;
             LastDoneObjective = objectiveindex;
             UpdateNextObjectivenow(objectiveindex);
         }

@@ -103,7 +103,8 @@ public class Navigator : MonoBehaviour {
         Vector3 PlayerPos_Y = new Vector3(0, playerTargetDestination.transform.position.y - camera_Transform.position.y, 0);
         float Distance_Y = PlayerPos_Y.magnitude;
 
-        // A height difference of 10 or less hides both hints.
+        // A height difference of 10 or less hides both hints; a larger one shows the up or the
+        // down hint.
         if (!(Distance_Y > 10f))
         {
             if (UpMSG != null)
@@ -113,6 +114,17 @@ public class Navigator : MonoBehaviour {
             if (DownMSG != null)
             {
                 DownMSG.SetActive(false);
+            }
+        }
+        else
+        {
+            if (UpMSG != null)
+            {
+                UpMSG.SetActive(PlayerPos_Y.y > 0);
+            }
+            if (DownMSG != null)
+            {
+                DownMSG.SetActive(PlayerPos_Y.y < 0);
             }
         }
         // Truncated to whole metres, so 5.9 shows as "5m".

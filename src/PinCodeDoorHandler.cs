@@ -51,7 +51,8 @@ public class PinCodeDoorHandler : MonoBehaviour
         }
         else
         {
-            // A wrong digit clears the text and all slots, so entry restarts from the first slot.
+            // A wrong digit is marked, then clears the text and all slots, so entry restarts from
+            // the first slot.
             SetRedImage();
         }
 
@@ -84,7 +85,8 @@ public class PinCodeDoorHandler : MonoBehaviour
         codeImages[indexCounter].sprite = correctImage;
         codeImages[indexCounter].sprite = wrongImage;
         indexCounter++;
-        WrongInputResult();
+        // The wrong mark shows for a second before entry restarts.
+        Invoke("WrongInputResult", 1f);
     }
 
     /// <summary>

@@ -27,9 +27,8 @@ public class VaultDoorHandler : MonoBehaviour {
 
         foreach (Rigidbody vaultRigidBody in vaultRigidbodyList) {
             vaultRigidBody.isKinematic = false;
-            // The blast centre is the world point Vector3.forward, not the door's position, so the
-            // radius is measured from there.
-            vaultRigidBody.AddExplosionForce(force, Vector3.forward, radious);
+            // The blast centre is the door's position, so the radius is measured from there.
+            vaultRigidBody.AddExplosionForce(force, transform.position, radious);
         }
     }
 

@@ -222,6 +222,12 @@ public class MissionTests : GameTest
         Assert.False(Shown("PlantBomb"));
         Assert.Equal("Escape", Text("CurrentObjective", "Text"));
         Assert.Equal(2, Level.instance.currentKills);
+
+        Play(1, 1);
+        Find("PlantBomb").SetActive(true);
+        Do("enter Lizard PlantBomb");
+        Do("wait 1.2");
+        Assert.True(Shown("ReachRadio") && !Shown("PlantBomb"));
     }
 
     [Fact]
@@ -245,6 +251,10 @@ public class MissionTests : GameTest
         Assert.Contains("Alarm: an enemy crossed the line", Log.ToString());
         Do("enter Blaster ChargeLeft");
         Assert.DoesNotContain("Blast Vault", Log.ToString());
+        GameObject bullet = Scenes.Obj("Bullet", null);
+        bullet.AddComponent<BoxCollider>();
+        bullet.tag = "Bullet";
+        Do("collide ChargeLeft Bullet");
         Do("enter Blaster ChargeRight");
         Assert.Contains("Blast Vault", Log.ToString());
     }

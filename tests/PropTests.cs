@@ -21,6 +21,9 @@ public class PropTests : GameTest
         Play(1, 1);
         Assert.Equal("5m", Text("Distance"));
         Assert.False(Find("TargetAbove").activeSelf || Find("TargetBelow").activeSelf);
+        Find("Target").transform.position = new Vector3(-30, 20, 0);
+        Do("wait 0.1");
+        Assert.True(Shown("TargetAbove") && !Shown("TargetBelow"));
         Find("Target").transform.position = new Vector3(-10, 0, 0);
         Do("wait 0.1");
         Assert.Equal("10m", Text("Distance"));
@@ -86,6 +89,7 @@ public class PropTests : GameTest
         Assert.Equal("4", Text("Code"));
         Assert.Equal("empty", Sprite("Slot2"));
         Do("PinCodeDoorHandler.EnterValue 9");
+        Do("wait 1.1");
         Assert.Equal("", Text("Code"));
         Assert.Equal("empty", Sprite("Slot1"));
         foreach (string digit in new[] { "4", "8", "2", "1" }) Do("PinCodeDoorHandler.EnterValue " + digit);
@@ -111,6 +115,9 @@ public class PropTests : GameTest
         Do("wait 1.1");
         Assert.Contains("Electrical Door Hacking Complete", Log.ToString());
         Assert.InRange(Find("Progress").GetComponent<Image>().fillAmount, 0.5f, 1f);
+        Find("ElectricalDoorPanel").SetActive(false);
+        Find("ElectricalDoorPanel").SetActive(true);
+        Assert.True(Find("Column1").activeSelf && !Find("Number1").activeSelf);
     }
 
     [Fact]
@@ -148,6 +155,7 @@ public class PropTests : GameTest
     public void J24_TheVaultBlastsAfterItsDelayWithTheDeathSoundOutsideTheSafeZone()
     {
         Play(1, 1);
+        Find("VaultDoor").transform.position = new Vector3(50, 0, 0);
         Do("enter Blaster ChargeLeft");
         Do("enter Blaster ChargeRight");
         Do("wait 2.8");
