@@ -175,8 +175,8 @@ namespace DalbeNix
         {
             PlayButtonSFX();
             ToMainMenuStoreEvents(isFromPause);
-            // Restores time scale and audio before the menu loads, as RestartGame does.
-            OnResumed();
+            // Enables again the audio a pause turned off; the menu's MainMenuManager restores time.
+            ResumeAllAudio();
             SceneManager.LoadScene("MainMenuScene");
         }
         private void ToMainMenuStoreEvents(bool isFromPause)
