@@ -114,10 +114,10 @@ public class CameraAdjustment : MonoBehaviour {
         // in 0..360, so yaw 350 gives 325 to 375.
         orbitSettings.maxRotation = angles.y + 25;
         orbitSettings.minRotation = angles.y - 25;
-        InitialzeGunOrbit();
+        InitializeGunOrbit();
     }
 
-    private void InitialzeGunOrbit()
+    private void InitializeGunOrbit()
     {
         // The gun is snapped to a fixed pose first, so its rest angle and limits come from that
         // pose; a yaw of -0.159 reads back as about 359.84.

@@ -19,16 +19,16 @@ public class DevPlayerHealth : MonoBehaviour
         totalHealth = healthAmount;
     }
 
-    public float TakeDamage(float damgeAmount)
+    public float TakeDamage(float damageAmount)
     {
         if (isdead== false)
         {
-            damageToDone = damgeAmount;
+            damageToDone = damageAmount;
             if (armorAmount > 0)
             {
                 // While armour remains, damage is halved and the half is taken from both armour
                 // and health. For example, 20 damage costs 10 armour and 10 health.
-                damageToDone = damgeAmount * 0.5f;
+                damageToDone = damageAmount * 0.5f;
                 armorAmount -= damageToDone;
                 armorAmount = (armorAmount > 0) ? armorAmount : 0;
                 armorBar.fillAmount = (armorAmount / totalArmor);

@@ -12,7 +12,7 @@ public class ElectricalSecurityDoorHandler : MonoBehaviour
 	public Sprite[] Security_Number;
 	public float rollingSpeed;
 	public Image col1Image, col2Image, col3Image;
-	private int randomSpriteNUmber;
+	private int randomSpriteNumber;
 	private bool col1Bool = true, col2Bool = true, col3Bool = true;
 	private bool startHacking;
 
@@ -76,20 +76,20 @@ public class ElectricalSecurityDoorHandler : MonoBehaviour
 		col1.gameObject.SetActive(false);
 		// The upper bound is exclusive, so only indices 0 to 7 are picked, and Security_Number
 		// needs at least 8 sprites.
-		randomSpriteNUmber = Random.Range(0, 8);
-		col1Image.sprite = Security_Number[randomSpriteNUmber];
+		randomSpriteNumber = Random.Range(0, 8);
+		col1Image.sprite = Security_Number[randomSpriteNumber];
 		col1Image.gameObject.SetActive(true);
 		yield return new WaitForSeconds(1.5f);
 		col2Bool = false;
 		col2.gameObject.SetActive(false);
-		randomSpriteNUmber = Random.Range(0, 8);
-		col2Image.sprite = Security_Number[randomSpriteNUmber];
+		randomSpriteNumber = Random.Range(0, 8);
+		col2Image.sprite = Security_Number[randomSpriteNumber];
 		col2Image.gameObject.SetActive(true);
 		yield return new WaitForSeconds(1.5f);
 		col3Bool = false;
 		col3.gameObject.SetActive(false);
-		randomSpriteNUmber = Random.Range(0, 8);
-		col3Image.sprite = Security_Number[randomSpriteNUmber];
+		randomSpriteNumber = Random.Range(0, 8);
+		col3Image.sprite = Security_Number[randomSpriteNumber];
 		typingAudioSource.Stop();
 		col3Image.gameObject.SetActive(true);
 		yield return new WaitForSeconds(1f);

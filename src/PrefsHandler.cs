@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class PrefsHandler
 {
-    private static PrefsHandler _dataManager;
+    private static PrefsHandler _instance;
 
     private string _currentLevelNoPrefKey = "CurrentLevelNo";
     private string _currentPlayerIndexPrefKey = "CurrentPlayerIndex";
@@ -24,12 +24,12 @@ public class PrefsHandler
 
     public static PrefsHandler GetInstance()
     {
-        if (_dataManager == null)
+        if (_instance == null)
         {
-            _dataManager = new PrefsHandler();
+            _instance = new PrefsHandler();
         }
 
-        return _dataManager;
+        return _instance;
     }
 
     public int CURRENT_LEVEL_NO
@@ -123,7 +123,7 @@ public class PrefsHandler
             PlayerPrefs.Save();
         }
     }
-    public int IS_TUTORAIL_LEVEL_PLAYED
+    public int IS_TUTORIAL_LEVEL_PLAYED
     {
         get
         {

@@ -7,7 +7,7 @@ public class SoundController : MonoBehaviour {
 	public AudioSource[] temp;
 
 	AudioSource backGroundSound;
-	AudioSource Button;
+	AudioSource buttonSound;
 
 	[Space(5)]
 	[Header("Audio Sources")]
@@ -28,7 +28,7 @@ public class SoundController : MonoBehaviour {
 		complete.clip = CompleteClip;
 		// Child order matters: child 0 is the button sound and child 1 is the background.
 		backGroundSound = transform.GetChild (1).GetComponent<AudioSource> ();
-		Button = transform.GetChild (0).GetComponent<AudioSource> ();
+		buttonSound = transform.GetChild (0).GetComponent<AudioSource> ();
 		// Set in Start, so it is null until this object's first Start has run.
 		instance = this;
 	
@@ -43,7 +43,7 @@ public class SoundController : MonoBehaviour {
 		for (int i = 0; i < temp.Length; i++) {
 			temp [i].mute = true;
 		}
-		Button.mute = false;
+		buttonSound.mute = false;
 		faild.mute = false;
 		complete.mute = false;
 	}

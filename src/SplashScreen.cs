@@ -5,10 +5,10 @@ public class SplashScreen : MonoBehaviour {
 
 	void Start () {
         // The string must match the method name. The main menu loads two seconds after start.
-        Invoke ("invokeMM", 2f);      
+        Invoke ("LoadMainMenu", 2f);      
 
 	}
-	void invokeMM()
+	void LoadMainMenu()
 	{
 		SceneManager.LoadSceneAsync ("MainMenu");
 	}

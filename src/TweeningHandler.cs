@@ -3,11 +3,11 @@ using DG.Tweening;
 
 public class TweeningHandler : MonoBehaviour {
 
-    public static TweeningHandler tweeingInstance;
+    public static TweeningHandler tweeningInstance;
 
     void Start() {
         // Set in Start, so code in other objects' Awake still sees null or an older instance.
-        tweeingInstance = this;
+        tweeningInstance = this;
     }
 
     public void PlayTween(GameObject currentGameObject) {

@@ -25,12 +25,12 @@ namespace DalbeNix {
             
         }
 
-        void PopulateBoostView(ConsumableBoosts consumableWeapon) {
+        void PopulateBoostView(ConsumableBoosts boost) {
 
             GameObject appPanelObj = Instantiate(weaponsBoostViewItem) as GameObject;
             appPanelObj.transform.SetParent(boostsPanel.transform);
             appPanelObj.transform.localScale = new Vector3(1f, 1f, 1f);
-            appPanelObj.GetComponent<ConsumableBoostUIManager>().LoadBoostAttibutes(consumableWeapon);
+            appPanelObj.GetComponent<ConsumableBoostUIManager>().LoadBoostAttibutes(boost);
 
         }
 

@@ -37,7 +37,7 @@ namespace DalbeNix {
                 // first.
                 weaponBoosts = WeaponsInventoryManager.instance.GetConsumableBoostByWeaponIDAndBoostID(weaponBoosts.weaponID, boostID);
                 weaponBoostsUI = WeaponsInventoryManager.instance.GetConsumableBoostUIByID(weaponBoosts.ID);
-                LoadWeaponData();
+                LoadBoostData();
             }
         }
 
@@ -46,7 +46,7 @@ namespace DalbeNix {
             weaponBoosts = WeaponsInventoryManager.instance.GetRandomConsumableBoost();
             weaponBoostsUI = WeaponsInventoryManager.instance.GetConsumableBoostUIByID(weaponBoosts.ID);
             boostID = weaponBoosts.ID;
-            LoadWeaponData();
+            LoadBoostData();
         }
 
         public void BuyWeaponBoosts() {
@@ -64,7 +64,7 @@ namespace DalbeNix {
             }
         }
 
-        void LoadWeaponData() {
+        void LoadBoostData() {
 
             boostImage.sprite = weaponBoostsUI.boostImage;
             boostNameText.text = weaponBoosts.boostName;

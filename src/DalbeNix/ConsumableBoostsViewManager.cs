@@ -38,23 +38,23 @@ namespace DalbeNix {
 
         //--------------- Update Method ---------------//
 
-        public void PopulateBoostView(NonConsumableWeapon consumableWeapon) {
+        public void PopulateBoostView(NonConsumableWeapon nonConsumableWeapon) {
 
             GameObject appPanelObj = Instantiate(weaponsBoostViewItem) as GameObject;
             appPanelObj.transform.SetParent(boostsPanel.transform);
             appPanelObj.transform.localScale = new Vector3(1f, 1f, 1f);
-            appPanelObj.GetComponent<ConsumableBoostsManager>().LoadWeaponBoosts(consumableWeapon.ID);
+            appPanelObj.GetComponent<ConsumableBoostsManager>().LoadWeaponBoosts(nonConsumableWeapon.ID);
 
         }
 
-        public void PopulateBoostHeading(NonConsumableWeapon consumableWeapon) {
+        public void PopulateBoostHeading(NonConsumableWeapon nonConsumableWeapon) {
 
             GameObject appPanelObj = Instantiate(boostHeadingView) as GameObject;
             appPanelObj.transform.SetParent(boostsPanel.transform);
             appPanelObj.transform.localScale = new Vector3(1f, 1f, 1f);
-            appPanelObj.GetComponentInChildren<TextMeshProUGUI>().text = consumableWeapon.weaponName;
+            appPanelObj.GetComponentInChildren<TextMeshProUGUI>().text = nonConsumableWeapon.weaponName;
             // The heading is created first so it sits above its row in the layout.
-            PopulateBoostView(consumableWeapon);
+            PopulateBoostView(nonConsumableWeapon);
         }
 
         void LoadAllWeaponsBoostView() {

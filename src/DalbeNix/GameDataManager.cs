@@ -51,7 +51,7 @@ namespace DalbeNix
                 PlayerPrefs.SetInt(CHAPTERS_ADDED, 1);
             }
             //Load Game Data
-            LoadChapterFromDatabse();
+            LoadChapterFromDatabase();
         }
 
         //Save chapters data to database
@@ -61,7 +61,7 @@ namespace DalbeNix
         }
 
         //Load chapters data from database
-        void LoadChapterFromDatabse()
+        void LoadChapterFromDatabase()
         {
             chaptersList = SaveGame.Load<List<Chapter>>(CHAPTERS);
         }

@@ -254,7 +254,7 @@ namespace DalbeNix
         {
             UIChangesOnLevelComplete();
             PlayLevelCompleteOrFailSFX(SoundsEnum.LevelComplete.ToString());
-            SetPrefsAfterlevelComlete();
+            SetPrefsAfterLevelComplete();
             AdsAnalyticsManager.instance.ShowLevelCompleteFailAds();
             AdsAnalyticsManager.instance.SubmitLevelCompleteAnalyticEvent();
         }
@@ -278,7 +278,7 @@ namespace DalbeNix
             }
             EnableGamePlayPanel(levelCompletePanel);
         }
-        private void SetPrefsAfterlevelComlete()
+        private void SetPrefsAfterLevelComplete()
         {
             // Sets every pref named in GameConstants.prefNames to 1.
             for (int i = 0; i < GameConstants.prefNames.Count; i++)

@@ -24,7 +24,7 @@ namespace DalbeNix {
             currentChapter = GameDataManager.instance.GetChapterByID(PrefsHandler.GetInstance().CURRENT_PLAYING_CHAPTER);
             // FirstOrDefault gives null when no stage has the playing ID, and
             // ShowSurvivalObjective would then throw.
-            currentStage = currentChapter.chapterStages.Where(chapter => chapter.stageID == PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE).FirstOrDefault();
+            currentStage = currentChapter.chapterStages.Where(stage => stage.stageID == PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE).FirstOrDefault();
 
             UpdateObjectiveUI();
         }

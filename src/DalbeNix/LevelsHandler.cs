@@ -20,7 +20,7 @@ namespace DalbeNix
         public List<LevelManager> chapter01StagesList;
         public List<LevelManager> chapter02StagesList;
 
-        public static LevelsHandler levelHanderInstance;
+        public static LevelsHandler levelHandlerInstance;
 
         private void Start()
         {     
@@ -31,7 +31,7 @@ namespace DalbeNix
         {
             // The static instance is set on Start, not Awake, so other scripts reading it in Awake
             // see null.
-            levelHanderInstance = this;
+            levelHandlerInstance = this;
 
             // Debug mode overwrites the saved chapter and stage with the inspector values. Enum
             // values are zero-based and the saved values are one-based, so +1 is added.

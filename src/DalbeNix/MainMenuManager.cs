@@ -254,11 +254,11 @@ namespace DalbeNix
                     // second hides the dialog.
                     if (!gameExitPanel.activeSelf)
                     {
-                        ShowOrHideQuitDailog(true);
+                        ShowOrHideQuitDialog(true);
                         AdsAnalyticsManager.instance.ShowMainMenuAds();
                     }
                     else
-                        ShowOrHideQuitDailog(false);
+                        ShowOrHideQuitDialog(false);
                     break;
                 case MenuState.StageDetail:
                     menuState = MenuState.StageSelection;
@@ -274,7 +274,7 @@ namespace DalbeNix
         }
 
         //Show or hide the quit dialog
-        private void ShowOrHideQuitDailog(bool changeState)
+        private void ShowOrHideQuitDialog(bool changeState)
         {
             gameExitPanel.SetActive(changeState);
         }

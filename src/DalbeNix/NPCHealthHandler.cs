@@ -57,7 +57,7 @@ namespace DalbeNix
             fillBar.transform.parent.gameObject.SetActive(true);
         }
 
-        public void TakeDamage(DevDamage damage, NonConsumableWeaponTypes weaponTpye)
+        public void TakeDamage(DevDamage damage, NonConsumableWeaponTypes weaponType)
         {
             // Damage after death is ignored, so the death events below are raised only once per
             // life.
@@ -68,13 +68,13 @@ namespace DalbeNix
 
             // The hit point is flattened to the hit's height at this NPC's x and z, so the effect
             // faces along the horizontal line from the hit towards the NPC.
-            Quaternion darahIntesity = Quaternion.LookRotation(new Vector3(transform.position.x, damage.hitPosition.y, transform.position.z) - damage.hitPosition);
-            SendMessage("TriggerHitParticle", new DevHittEffectInfo(new Vector3(transform.position.x, damage.hitPosition.y, transform.position.z), darahIntesity, damage.attackName), SendMessageOptions.DontRequireReceiver);
+            Quaternion hitRotation = Quaternion.LookRotation(new Vector3(transform.position.x, damage.hitPosition.y, transform.position.z) - damage.hitPosition);
+            SendMessage("TriggerHitParticle", new DevHittEffectInfo(new Vector3(transform.position.x, damage.hitPosition.y, transform.position.z), hitRotation, damage.attackName), SendMessageOptions.DontRequireReceiver);
 
             currentHealth -= damage.value;
             // Remembers the last weapon to hit, so the kill event names the weapon that dealt the
             // final blow.
-            killedByWeapon = weaponTpye;
+            killedByWeapon = weaponType;
             UpdateDamageUI();
 
             if(damage.sender != null)

@@ -20,12 +20,12 @@ namespace DalbeNix {
         /// Each item is reparented and its scale reset to 1 so the layout group sizes it the same
         /// as items placed in the editor.
         /// </summary>
-        private void PopulateWeaponsView(NonConsumableWeapon consumableWeapon) {
+        private void PopulateWeaponsView(NonConsumableWeapon nonConsumableWeapon) {
 
             GameObject view = Instantiate(weaponsBoostViewItem);
             view.transform.SetParent(boostsPanel.transform);
             view.transform.localScale = new Vector3(1, 1, 1);
-            view.GetComponent<NonConsumableWeaponUIManager>().LoadWeaponAttibutes(consumableWeapon.ID);
+            view.GetComponent<NonConsumableWeaponUIManager>().LoadWeaponAttibutes(nonConsumableWeapon.ID);
         }
 
         /// <summary>
@@ -34,8 +34,8 @@ namespace DalbeNix {
         /// </summary>
         public void LoadWeapons(int chapterID) {
             weaponList = WeaponsInventoryManager.instance.GetListOfNonConsumableWeaponsByChapterID(chapterID);
-            foreach (var consumableWeapon in weaponList) {
-                PopulateWeaponsView(consumableWeapon);
+            foreach (var nonConsumableWeapon in weaponList) {
+                PopulateWeaponsView(nonConsumableWeapon);
             }
         }
 

@@ -33,7 +33,7 @@ namespace DalbeNix {
             }
         }
 
-        public void PopulateWeaaponView(Chapter chapter) {
+        public void PopulateWeaponView(Chapter chapter) {
 
             GameObject view = Instantiate(weaponsViewItem);
             view.transform.SetParent(weaponsPanel.transform);
@@ -52,7 +52,7 @@ namespace DalbeNix {
             view.transform.localScale = new Vector3(1, 1, 1);
             view.GetComponentInChildren<TextMeshProUGUI>().text = "Chapter " + chapter.chapterID;
 
-            PopulateWeaaponView(chapter);
+            PopulateWeaponView(chapter);
         }
 
         private void LoadAllChapterWeaponsView() {

@@ -46,7 +46,7 @@ namespace DalbeNix
                 // Cleared first, so if the next line throws because no level handler or active
                 // level exists, the text stays empty and the error is logged.
                 objectiveDetailText.text = string.Empty;
-                objectiveDetailText.text = LevelsHandler.levelHanderInstance.activeLevel.levelHeading;
+                objectiveDetailText.text = LevelsHandler.levelHandlerInstance.activeLevel.levelHeading;
             }
             catch (System.Exception e)
             {

@@ -36,7 +36,7 @@ namespace DalbeNix {
             // chapter or stage can change between pauses.
             currentChapter = GameDataManager.instance.GetChapterByID(PrefsHandler.GetInstance().CURRENT_PLAYING_CHAPTER);         
             // Null when no stage matches the playing stage ID.
-            currentStage = currentChapter.chapterStages.Where(chapter => chapter.stageID == PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE).FirstOrDefault();
+            currentStage = currentChapter.chapterStages.Where(stage => stage.stageID == PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE).FirstOrDefault();
 
             UpdateObjectiveUI();
         }

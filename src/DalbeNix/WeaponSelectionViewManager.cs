@@ -40,7 +40,7 @@ namespace DalbeNix
            
            // Reads WeaponsInventoryManager.instance, so that manager's Awake must have run and
            // loaded its list before this one.
-           LoadAllWeaponsBoostView();
+           LoadAllBuiltWeaponsView();
         }
 
         void MakeSingleton()
@@ -59,23 +59,23 @@ namespace DalbeNix
         /// Builds one selectable card for a weapon under the content panel; BuildWeapon also calls
         /// this so a newly built weapon appears without reloading the view.
         /// </summary>
-        public void PopulateWeaponSelectionView(NonConsumableWeapon consumableWeapon)
+        public void PopulateWeaponSelectionView(NonConsumableWeapon nonConsumableWeapon)
         {
             GameObject weaponObject = Instantiate(weaponSelectionItem);
             weaponObject.transform.SetParent(weaponContentPanel.transform);
             // Resets scale after reparenting so the card does not inherit the parent's canvas
             // scaling.
             weaponObject.transform.localScale=new Vector3(1,1,1);
-            weaponObject.GetComponent<WeaponSelectionItemManager>().LoadWeaponAttibutes(consumableWeapon.ID);
+            weaponObject.GetComponent<WeaponSelectionItemManager>().LoadWeaponAttibutes(nonConsumableWeapon.ID);
         }       
 
-        void LoadAllWeaponsBoostView()
+        void LoadAllBuiltWeaponsView()
         {
-            foreach (NonConsumableWeapon consumableWeapon in WeaponsInventoryManager.instance.nonConsumableWeaponsList)
+            foreach (NonConsumableWeapon nonConsumableWeapon in WeaponsInventoryManager.instance.nonConsumableWeaponsList)
             {
-                if (consumableWeapon.isBuild == true)
+                if (nonConsumableWeapon.isBuild == true)
                 {
-                    PopulateWeaponSelectionView(consumableWeapon);
+                    PopulateWeaponSelectionView(nonConsumableWeapon);
                 }
                
             }

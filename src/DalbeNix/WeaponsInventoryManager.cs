@@ -119,7 +119,7 @@ namespace DalbeNix
             SaveGame.Save(WEAPONS_PARTS_INVENTORY, nonConsumableWeaponParts.nonConsumableWeaponPartsList);
         }
 
-        void SaveWeponPartsToDatabase()
+        void SaveWeaponPartsToDatabase()
         {
             //Save weapon parts data to database
             SaveGame.Save(WEAPONS_PARTS_INVENTORY, nonConsumableWeaponPartsList);
@@ -238,7 +238,7 @@ namespace DalbeNix
 
             EventHandler.OnPartsPerchased.Send();
             SaveWeaponsToDatabase();
-            SaveWeponPartsToDatabase();
+            SaveWeaponPartsToDatabase();
         }
 
         //Upgrade weapon

@@ -48,7 +48,7 @@ namespace DalbeNix
             PLAYER_CURRENT_XP = currentXP;
             xpText.text = currentXP.ToString() + "\n Lvl";
         }
-        void SetWeightProgress()
+        void SetXPProgress()
         {
             PLAYER_CURRENT_XP_PROGRESS = currentXPProgress;
             xpIncrementBar.DOFillAmount(currentXPProgress, tweenDuration);
@@ -68,7 +68,7 @@ namespace DalbeNix
                     // Any overflow past 1 is dropped and progress restarts at 0.
                     currentXPProgress = 0;
                 }
-                SetWeightProgress();
+                SetXPProgress();
             }
         }
 

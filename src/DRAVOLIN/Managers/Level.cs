@@ -94,7 +94,7 @@ namespace DRAVOLIN.Managers
             Invoke("delay",2f);
             currentChapter = GameDataManager.instance.GetChapterByID(PrefsHandler.GetInstance().CURRENT_PLAYING_CHAPTER);
             // Stage lookup is by stageID; if nothing matches, currentStage is null.
-            currentStage = currentChapter.chapterStages.Where(chapter => chapter.stageID == PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE).FirstOrDefault();
+            currentStage = currentChapter.chapterStages.Where(stage => stage.stageID == PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE).FirstOrDefault();
 
             onLevelStart.Invoke();
             GameConstants.LevelReward = Reward.LevelAttemptReward;
