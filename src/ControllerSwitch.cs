@@ -41,26 +41,26 @@ public class ControllerSwitch : MonoBehaviour {
     public void ChangeController()
     {
         for(int i=0;i<Controller1.Length;i++)
-        Controller1[i].gameObject.SetActive(false);
+        Controller1[i].SetActive(false);
         for (int i = 0; i < Controller2.Length; i++)
-            Controller2[i].gameObject.SetActive(true);
+            Controller2[i].SetActive(true);
 
         // Both arrays need at least four entries; the layout being shown takes over the positions
         // of elements 1 and 3 from the hidden one.
-        Controller2[1].gameObject.transform.position = Controller1[1].gameObject.transform.position;
-        Controller2[3].gameObject.transform.position = Controller1[3].gameObject.transform.position;
+        Controller2[1].transform.position = Controller1[1].transform.position;
+        Controller2[3].transform.position = Controller1[3].transform.position;
         con = !con;
     }
 
     public void ChangeController1()
     {
         for (int i = 0; i < Controller1.Length; i++)
-            Controller1[i].gameObject.SetActive(true);
+            Controller1[i].SetActive(true);
         for (int i = 0; i < Controller2.Length; i++)
-            Controller2[i].gameObject.SetActive(false);
+            Controller2[i].SetActive(false);
 
-        Controller1[1].gameObject.transform.position = Controller2[1].gameObject.transform.position;
-        Controller1[3].gameObject.transform.position = Controller2[3].gameObject.transform.position;
+        Controller1[1].transform.position = Controller2[1].transform.position;
+        Controller1[3].transform.position = Controller2[3].transform.position;
         con = !con;
     }
 

@@ -76,7 +76,7 @@ public class DetectTriggera : MonoBehaviour
             }
 
             // Plays on every qualifying entry for both trigger types.
-            _referenctoaudio.GetComponent<AudioSource>().Play();
+            _referenctoaudio.Play();
          }
 			 
 	  }

@@ -34,7 +34,7 @@ public class L2_Script : MonoBehaviour {
     
         Activities[0].SetActive(true);
         // Child 1 of CurrentObjective must hold the Text that shows the objective.
-        CurrentObjective.transform.GetChild(1).GetComponent<Text>().text = Objectives_Text[0].ToString();
+        CurrentObjective.transform.GetChild(1).GetComponent<Text>().text = Objectives_Text[0];
 
     }
 
@@ -51,7 +51,7 @@ public class L2_Script : MonoBehaviour {
         {
             // Takes the done flag from the DetectTriggera component on that activity, before the
             // done activities are hidden.
-            Objectives[objectiveindex] = Activities[objectiveindex].gameObject.GetComponent<DetectTriggera>().done;
+            Objectives[objectiveindex] = Activities[objectiveindex].GetComponent<DetectTriggera>().done;
             //DisableObjectives
             for(int i=0;i<Objectives.Length; i++)
             {
@@ -75,7 +75,7 @@ public class L2_Script : MonoBehaviour {
         if (!Objectives[objectiveindex + 1])
         {
             Activities[objectiveindex + 1].SetActive(true);
-            CurrentObjective.transform.GetChild(1).GetComponent<Text>().text = Objectives_Text[objectiveindex + 1].ToString();
+            CurrentObjective.transform.GetChild(1).GetComponent<Text>().text = Objectives_Text[objectiveindex + 1];
 
         }
         

@@ -54,7 +54,7 @@ public class LevelObjective : MonoBehaviour
 			StartCoroutine (AutoObjective ());
 
 		}
-		else if (DisplayType == LevelObjective.D_Type.Manual)
+		else if (DisplayType == D_Type.Manual)
 		{
 			StartCoroutine (ManualObjective ());
 

@@ -11,7 +11,7 @@ public class MSG : MonoBehaviour {
     {
         if(delay == 4f)
         {
-            Invoke("hide", 4f);
+            Invoke("hide", delay);
         }else
             Invoke("hide", delay);
     }

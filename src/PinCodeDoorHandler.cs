@@ -37,7 +37,7 @@ public class PinCodeDoorHandler : MonoBehaviour
         // and input "48", it compares with "48".
         if (securityCodeTextBox.text.Length < securityCode.Length)
         {
-           trimedValue = securityCode.Remove(securityCodeTextBox.text.Length).ToString();
+           trimedValue = securityCode.Remove(securityCodeTextBox.text.Length);
         }
         else       
         {
@@ -45,7 +45,7 @@ public class PinCodeDoorHandler : MonoBehaviour
         }
       
 
-        if (trimedValue.Equals(securityCodeTextBox.text.ToString()))
+        if (trimedValue.Equals(securityCodeTextBox.text))
         {           
             SetGreenImage();
         }

@@ -27,7 +27,7 @@ namespace DalbeNix {
 
         void PopulateBoostView(ConsumableBoosts boost) {
 
-            GameObject appPanelObj = Instantiate(weaponsBoostViewItem) as GameObject;
+            GameObject appPanelObj = Instantiate(weaponsBoostViewItem);
             appPanelObj.transform.SetParent(boostsPanel.transform);
             appPanelObj.transform.localScale = new Vector3(1f, 1f, 1f);
             appPanelObj.GetComponent<ConsumableBoostUIManager>().LoadBoostAttibutes(boost);

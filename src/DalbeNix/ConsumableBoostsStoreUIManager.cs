@@ -71,9 +71,9 @@ namespace DalbeNix {
             // The float prints as it is, so 1.5 shows "GET x1.5".
             boostToBuyText.text = "GET x" + weaponBoosts.boostValue;
             boostQuantityText.text = weaponBoosts.availableQuantity + "/" + weaponBoosts.maxQuantity;
-            // Double division gives a fraction: 2 of 5 fills to 0.4 over 0.5 seconds. A
+            // Float division gives a fraction: 2 of 5 fills to 0.4 over 0.5 seconds. A
             // maxQuantity of 0 gives NaN.
-            boostProgressImage.DOFillAmount((float)(System.Convert.ToDouble(weaponBoosts.availableQuantity) / weaponBoosts.maxQuantity), 0.5f);
+            boostProgressImage.DOFillAmount((float)weaponBoosts.availableQuantity / weaponBoosts.maxQuantity, 0.5f);
             boostPriceText.text = weaponBoosts.boostCurrentPrice.ToString();
         }
     }

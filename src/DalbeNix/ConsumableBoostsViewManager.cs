@@ -40,7 +40,7 @@ namespace DalbeNix {
 
         public void PopulateBoostView(NonConsumableWeapon nonConsumableWeapon) {
 
-            GameObject appPanelObj = Instantiate(weaponsBoostViewItem) as GameObject;
+            GameObject appPanelObj = Instantiate(weaponsBoostViewItem);
             appPanelObj.transform.SetParent(boostsPanel.transform);
             appPanelObj.transform.localScale = new Vector3(1f, 1f, 1f);
             appPanelObj.GetComponent<ConsumableBoostsManager>().LoadWeaponBoosts(nonConsumableWeapon.ID);
@@ -49,7 +49,7 @@ namespace DalbeNix {
 
         public void PopulateBoostHeading(NonConsumableWeapon nonConsumableWeapon) {
 
-            GameObject appPanelObj = Instantiate(boostHeadingView) as GameObject;
+            GameObject appPanelObj = Instantiate(boostHeadingView);
             appPanelObj.transform.SetParent(boostsPanel.transform);
             appPanelObj.transform.localScale = new Vector3(1f, 1f, 1f);
             appPanelObj.GetComponentInChildren<TextMeshProUGUI>().text = nonConsumableWeapon.weaponName;

@@ -145,13 +145,13 @@ namespace DalbeNix {
         }
 
         public void ShowFoodScrollView() {
-            foodInventoryScrollBar.gameObject.SetActive(true);
-            powerupsInventoryScrollBar.gameObject.SetActive(false);
+            foodInventoryScrollBar.SetActive(true);
+            powerupsInventoryScrollBar.SetActive(false);
         }
 
         public void ShowPowerUpsScrollView() {
-            powerupsInventoryScrollBar.gameObject.SetActive(true);
-            foodInventoryScrollBar.gameObject.SetActive(false);
+            powerupsInventoryScrollBar.SetActive(true);
+            foodInventoryScrollBar.SetActive(false);
         }
 
         public void ChangeButtonState(bool state) {

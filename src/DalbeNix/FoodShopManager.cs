@@ -48,7 +48,7 @@ namespace DalbeNix
             selectedFood = foodShopList.Single(a => a.foodName == foodName);
             if (selectedFood !=null)
             {
-                foodItemNameText.text = selectedFood.foodName.ToString();
+                foodItemNameText.text = selectedFood.foodName;
                 foodItemFatValueText.text = selectedFood.fatGain.ToString();
                 foodItemTypeText.text = selectedFood.foodType.ToString();
                 foodPriceText.text = selectedFood.foodPrice.ToString();
@@ -73,7 +73,7 @@ namespace DalbeNix
                 if (CoinsManager.coinsManagerInstance.currentCoins > selectedFood.foodPrice)
                 {
                     FoodInventoryManager.instance.AddItemToInventroy(selectedFood);
-                    Debug.Log(" Food Name : " + selectedFood.foodName.ToString() + " Food Price : " + selectedFood.foodPrice.ToString());
+                    Debug.Log(" Food Name : " + selectedFood.foodName + " Food Price : " + selectedFood.foodPrice.ToString());
                     CoinsManager.coinsManagerInstance.SubtractCoins(selectedFood.foodPrice);
                 }
             }
@@ -100,7 +100,7 @@ namespace DalbeNix
                 if (CoinsManager.coinsManagerInstance.currentCoins > selectedFood.foodPrice)
                 {
                     FoodInventoryManager.instance.AddItemToInventroy(selectedFood);
-                    Debug.Log(" Food Name : " + selectedFood.foodName.ToString() + " Food Price : " + selectedFood.foodPrice.ToString());
+                    Debug.Log(" Food Name : " + selectedFood.foodName + " Food Price : " + selectedFood.foodPrice.ToString());
                     CoinsManager.coinsManagerInstance.SubtractCoins(selectedFood.foodPrice);
                     AnimateFoodImage();
                 }

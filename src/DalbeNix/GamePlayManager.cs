@@ -66,7 +66,7 @@ namespace DalbeNix
             Debug.Log("Mute Audio");
             // Disables every enabled AudioSource in the scene rather than pausing them, and keeps
             // them so that ResumeAllAudio enables only those, not any that were off before.
-            allAudioSources = System.Array.FindAll(FindObjectsOfType(typeof(AudioSource)) as AudioSource[], audio => audio.enabled);
+            allAudioSources = System.Array.FindAll(FindObjectsOfType<AudioSource>(), audio => audio.enabled);
             foreach (AudioSource audio in allAudioSources)
             {
                 audio.enabled = false;
@@ -267,12 +267,12 @@ namespace DalbeNix
                 // later completion.
                 if (PrefsHandler.GetInstance().RATE_US_COUNTER == 2 && PrefsHandler.GetInstance().IS_RATED == 0)
                 {
-                    EnjoyingGame.gameObject.SetActive(true);
+                    EnjoyingGame.SetActive(true);
                     Debug.LogError("rate us");
                 }
             }
-            // Hides the next button from level 9 onward.
-            if (PrefsHandler.GetInstance().CURRENT_LEVEL_NO >= 9)
+            // Hides the next button from the last level, MAX_MISSIONS, onward.
+            if (PrefsHandler.GetInstance().CURRENT_LEVEL_NO >= GameConstants.MAX_MISSIONS)
             {
                 EnableDisableGameObject(nextButton.gameObject, false);
             }
@@ -333,11 +333,11 @@ namespace DalbeNix
         {
             // The 200 is overwritten by maxHealth on the next line. Rebind resets the animator out
             // of its death state, the health bars refill, and time scale goes back to 1.
-            FindObjectOfType<Invector.CharacterController.vThirdPersonController>().currentHealth = 200;
-            FindObjectOfType<Invector.CharacterController.vThirdPersonController>().currentHealth = FindObjectOfType<Invector.CharacterController.vThirdPersonController>().maxHealth;
+            FindObjectOfType<vThirdPersonController>().currentHealth = 200;
+            FindObjectOfType<vThirdPersonController>().currentHealth = FindObjectOfType<vThirdPersonController>().maxHealth;
             vThirdPersonController.instance.triggerDieBehaviour = false;
             vThirdPersonController.instance.isDead = false;
-            FindObjectOfType<Invector.CharacterController.vThirdPersonController>().GetComponent<Animator>().Rebind();
+            FindObjectOfType<vThirdPersonController>().GetComponent<Animator>().Rebind();
             PlayerHealthHandler.instance.ReviveHealth();
             Time.timeScale = 1;
         }

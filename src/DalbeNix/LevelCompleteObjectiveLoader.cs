@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using DG.Tweening;
@@ -46,7 +45,7 @@ namespace DalbeNix {
         double GetProgressValue(int currentValue, int targetValue) {
             // Converting to double avoids integer division: 3 of 4 gives 0.75, not 0. A target of
             // 0 gives infinity or NaN instead of throwing.
-            return Convert.ToDouble(currentValue) / targetValue;
+            return (double)currentValue / targetValue;
         }
 
         //--------------- Objective Methods ---------------//

@@ -44,7 +44,7 @@ namespace DalbeNix
             }
             catch (NullReferenceException ex)
             {
-                Debug.Log($"<color=red> Level Manager :> InitializeLevel() : " + ex.Message.ToString() + "</color>");
+                Debug.Log("<color=red> Level Manager :> InitializeLevel() : " + ex.Message + "</color>");
             }
         }
 

@@ -88,7 +88,7 @@ namespace DalbeNix {
         /// 7 of 10 parts gives 0.7; the fill tweens there over half a second.
         /// </summary>
         private double GetWeaponPartsProgress() {
-            return System.Convert.ToDouble(weaponLevel.currentParts) /
+            return (double)weaponLevel.currentParts /
                 weaponLevel.partsRequired;
         }
     }

@@ -74,7 +74,7 @@ namespace DalbeNix {
         }
 
         private double GetWeaponPartsProgress() {
-            return System.Convert.ToDouble(weaponLevel.currentParts)
+            return (double)weaponLevel.currentParts
                 / weaponLevel.partsRequired;
         }
 

@@ -50,7 +50,7 @@ namespace DalbeNix
             }
             catch (System.Exception e)
             {
-                Debug.Log("<color=red> ObjectiveManager :> InitializeObjective() : " + e.Message.ToString() + "</color>");
+                Debug.Log("<color=red> ObjectiveManager :> InitializeObjective() : " + e.Message + "</color>");
             }
 
         }

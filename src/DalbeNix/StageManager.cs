@@ -70,7 +70,7 @@ namespace DalbeNix {
             currentChapter = GameDataManager.instance.GetChapterByID(currentChapterID);
             // Stages are matched by stageID, not by list position. With duplicate IDs the first in
             // list order wins, and with no match this is null.
-            currentStage = currentChapter.chapterStages.Where(stage => stage.stageID == currentStageID).FirstOrDefault<Stage>();
+            currentStage = currentChapter.chapterStages.Where(stage => stage.stageID == currentStageID).FirstOrDefault();
             PopulateStageFields();
             SetStageObjectives();
         }

@@ -48,7 +48,7 @@ namespace DalbeNix {
             currentChapter = GameDataManager.instance.GetChapterByID(currentChapterID);
             // Stages are matched by stageID; this is null when the chapter holds no stage with
             // that ID.
-            currentStage = currentChapter.chapterStages.Where(stage => stage.stageID == currentStageID).FirstOrDefault<Stage>();
+            currentStage = currentChapter.chapterStages.Where(stage => stage.stageID == currentStageID).FirstOrDefault();
             PopulateStageFields();
             SetStageObjectives();
         }

@@ -41,7 +41,7 @@ namespace DalbeNix {
 
         void SetWeaponPartItemInSalvage01() {
 
-            GameObject appPanelObj = Instantiate(weaponsPartsItem) as GameObject;
+            GameObject appPanelObj = Instantiate(weaponsPartsItem);
             appPanelObj.transform.SetParent(storeSalvageView.transform);
             // Scale is reset after SetParent because SetParent keeps the world scale, which
             // distorts items under a scaled canvas.
@@ -52,7 +52,7 @@ namespace DalbeNix {
 
         void SetWeaponPartItemInSalvage02() {
 
-            GameObject appPanelObj = Instantiate(weaponsPartsItem) as GameObject;
+            GameObject appPanelObj = Instantiate(weaponsPartsItem);
             appPanelObj.transform.SetParent(storeSalvageView.transform);
             appPanelObj.transform.localScale = new Vector3(1f, 1f, 1f);
             appPanelObj.GetComponent<NonConsumableWeaponPartsUIManager>().LoadWeaponAttibutes(2);
@@ -60,7 +60,7 @@ namespace DalbeNix {
 
         void SetBoostItemInSalvage() {
 
-            GameObject appPanelObj = Instantiate(boostItem) as GameObject;
+            GameObject appPanelObj = Instantiate(boostItem);
             appPanelObj.transform.SetParent(storeSalvageView.transform);
             appPanelObj.transform.localScale = new Vector3(1f, 1f, 1f);
             appPanelObj.GetComponent<ConsumableBoostsStoreUIManager>().LoadWeaponAttibutes();

@@ -1,6 +1,5 @@
 namespace DalbeNix {
     using DG.Tweening;
-    using System;
     using System.Linq;
     using TMPro;
     using UnityEngine;
@@ -44,7 +43,7 @@ namespace DalbeNix {
         }
 
         private double GetWeaponPartsProgress() {
-            return Convert.ToDouble(weaponLevel.currentParts)
+            return (double)weaponLevel.currentParts
                 / weaponLevel.partsRequired;
         }
 

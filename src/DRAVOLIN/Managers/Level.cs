@@ -150,11 +150,9 @@ namespace DRAVOLIN.Managers
 
         void delay()
         {           
-            int c = GetComponent<L2_Script>().Activities.Length;
-            
             // Subtracts the activity count, so the shown count leaves out objective kills.
             // Example: MaxKills 10 with 4 activities shows 6.
-            EnemiesCount = MaxKills - c;
+            EnemiesCount = MaxKills - GetComponent<L2_Script>().Activities.Length;
             Debug.LogError("value needed" + EnemiesCount);
             GameManager.instance.TotalEnemies(EnemiesCount);
         }

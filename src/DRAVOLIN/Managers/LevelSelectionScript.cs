@@ -40,8 +40,9 @@ namespace DRAVOLIN.Managers
                 next = false;
             }
 
-            // 9 is the last level index, so there is nothing left for a video to unlock.
-            if (PlayerPrefs.GetInt(GameConstants.LevelNoPref) == 9)
+            // MAX_MISSIONS, 9, is the last level index, so there is nothing left for a video to
+            // unlock.
+            if (PlayerPrefs.GetInt(GameConstants.LevelNoPref) == GameConstants.MAX_MISSIONS)
             {
                 rewardedVideoButton.SetActive(false);
             }
@@ -223,9 +224,9 @@ namespace DRAVOLIN.Managers
         //-----------------------------------reward ad CompleteFunction---//
         public void CompleteReward()
         {
-            // Capped at 9 so a reward never goes past the last level. For example, a pref of 3
-            // becomes 4, and level index 4 becomes playable.
-            if (PlayerPrefs.GetInt(GameConstants.LevelNoPref) < 9)
+            // Capped at MAX_MISSIONS so a reward never goes past the last level. For example, a
+            // pref of 3 becomes 4, and level index 4 becomes playable.
+            if (PlayerPrefs.GetInt(GameConstants.LevelNoPref) < GameConstants.MAX_MISSIONS)
             {
                 PlayerPrefs.SetInt(GameConstants.LevelNoPref,PlayerPrefs.GetInt(GameConstants.LevelNoPref)+1);
                 PlayerPrefs.Save();
