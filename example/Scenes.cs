@@ -621,7 +621,7 @@ public static class Scenes
         training.SetActive(true);
     }
 
-    /// <summary>The HUD helpers, doors and devices, controls, camera and sound of jobs J23 to J25.</summary>
+    /// <summary>The HUD helpers, doors and devices, controls, camera and sound.</summary>
     static void Props(GameObject hud, GameObject world)
     {
         LevelObjective typed = Add<LevelObjective>(Obj("LevelObjective", hud));

@@ -358,7 +358,7 @@ namespace DalbeNix
             return WWW.EscapeURL(url).Replace("+", "%20");
         }
         #endregion
-        #region New
+        #region Rating
 
         // Rating flow, on GamePlayHandler's EnjoyingGame, Mail and RateUs: EnjoyingGame leads to
         // RateUs on yes and to Mail on no.
@@ -398,7 +398,7 @@ namespace DalbeNix
             RateUs.SetActive(false);
 
         }
-        #endregion New
+        #endregion Rating
 
         public void OpenRevivePanel()
         {
