@@ -5,15 +5,11 @@ public class MSG : MonoBehaviour {
     public float delay = 4f;
 
     /// <summary>
-    /// Hides itself delay seconds after every enable; either branch waits delay.
+    /// Hides itself delay seconds after every enable.
     /// </summary>
     void OnEnable()
     {
-        if(delay == 4f)
-        {
-            Invoke("hide", delay);
-        }else
-            Invoke("hide", delay);
+        Invoke("hide", delay);
     }
     void hide()
     {
